@@ -1,0 +1,11 @@
+using System.Linq.Expressions;
+
+namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
+{
+    public class WdFieldConditionResolver
+    {
+        public WdFieldConditionResolver()
+        {
+        }
+    }
+}
