@@ -5,7 +5,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using Microsoft.EntityFrameworkCore;
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Query;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Context;

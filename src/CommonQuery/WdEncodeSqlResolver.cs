@@ -1,4 +1,4 @@
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Context;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Interface;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
@@ -100,7 +100,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                             {
                                 string joinChar = "";
                                 //左连接还是右链接
-                                switch (queryCondition.JoinTableWay)
+                                switch ((JoinTableWay)queryCondition.DataTableWay)
                                 {
                                     case JoinTableWay.Inner:
                                         joinChar = "INNER JOIN";
@@ -247,7 +247,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                             {
                                 string joinChar = "";
                                 //左连接还是右链接
-                                switch (queryCondition.JoinTableWay)
+                                switch ((JoinTableWay)queryCondition.DataTableWay)
                                 {
                                     case JoinTableWay.Inner:
                                         joinChar = "INNER JOIN";
@@ -384,7 +384,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                             {
                                 string joinChar = "";
                                 //左连接还是右链接
-                                switch (queryCondition.JoinTableWay)
+                                switch ((JoinTableWay)queryCondition.DataTableWay)
                                 {
                                     case JoinTableWay.Inner:
                                         joinChar = "INNER JOIN";

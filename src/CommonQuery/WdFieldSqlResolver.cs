@@ -1,4 +1,4 @@
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Interface;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Query;

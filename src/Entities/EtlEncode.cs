@@ -60,6 +60,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Entities
 
         public virtual ICollection<EtlDataTableField> DataTableFields { get; set; }
 
+        public virtual ICollection<EtlJoinField> JoinField { get; set; }
+
         public virtual ICollection<EtlEncodeWiki> EncodeWiki { get; set; }
 
         public virtual ICollection<EtlEncodeWorkFlow> EncodeWorkFlow { get; set; }

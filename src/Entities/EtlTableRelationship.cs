@@ -24,5 +24,6 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Entities
         public virtual EtlDataTable LeftTable { get; set; }
         public virtual EtlTableRelationshipType TableRelationshipType { get; set; }
         public virtual ICollection<EtlTableRelationshipField> TableRefDataTableField { get; set; }
+        public virtual ICollection<EtlTableRelationshipJoinField> TableRefJoinField { get; set; }
     }
 }

@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Context;
-using PRIRONOR.PACKAGE.ETLEFENTITY.Model;
+using WdIndexEnums = PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.WdIndexEnums;
 using System.Linq;
 using System.Linq.Expressions;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Enums;
-using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model.Filter;
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension;
 using System.Linq;
 using System.Text;
