@@ -62,6 +62,6 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             cmd.ExecuteNonQuery();
         }
 
-        public void Dispose() => Sql($"DROP DATABASE IF EXISTS `{MetaDb}`");
+        public virtual void Dispose() => Sql($"DROP DATABASE IF EXISTS `{MetaDb}`");
     }
 }

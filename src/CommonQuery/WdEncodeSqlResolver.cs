@@ -127,15 +127,15 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                     else
                                         sqlParam.Append(" AND ");
                                     // The side of each relationship row is not fixed, so the main
-                                    // table's column is chosen by field id: if the left field
-                                    // belongs to the main table's join fields it is used,
-                                    // otherwise the right one is.
-                                    var mainTableField = mainTable.JoinField.Any(it => it.Id == refJoinField.LeftFieldId) ? refJoinField.LeftField : refJoinField.RightField;
+                                    // table's column is chosen by the field's table: if the left
+                                    // field belongs to the main table it is used, otherwise the
+                                    // right one is.
+                                    var mainTableField = refJoinField.LeftField.JoinTableId == mainTable.Id ? refJoinField.LeftField : refJoinField.RightField;
                                     // The other table's column is picked the same way. For
                                     // example, a row with left field 7 and right field 12, where
                                     // 12 is a main-table field, gives main = right (12) and other
                                     // = left (7).
-                                    var otherTableField = mainTable.JoinField.Any(it => it.Id == refJoinField.RightFieldId) ? refJoinField.RightField : refJoinField.LeftField;
+                                    var otherTableField = refJoinField.RightField.JoinTableId == mainTable.Id ? refJoinField.LeftField : refJoinField.RightField;
                                     sqlParam.Append(" `"+mainTable.JoinDb.Name+"`.`"+mainTable.TableName+"`.`" + mainTableField.FieldName + "` = `"+it.JoinDb.Name+"`.`"+it.TableName+"`.`" + otherTableField.FieldName + "` ");
                                 }
                             }
@@ -271,8 +271,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                         sqlParam.Append(" ON ");
                                     else
                                         sqlParam.Append(" AND ");
-                                    var mainTableField = mainTable.JoinField.Any(it => it.Id == refJoinField.LeftFieldId) ? refJoinField.LeftField : refJoinField.RightField;
-                                    var otherTableField = mainTable.JoinField.Any(it => it.Id == refJoinField.RightFieldId) ? refJoinField.RightField : refJoinField.LeftField;
+                                    var mainTableField = refJoinField.LeftField.JoinTableId == mainTable.Id ? refJoinField.LeftField : refJoinField.RightField;
+                                    var otherTableField = refJoinField.RightField.JoinTableId == mainTable.Id ? refJoinField.LeftField : refJoinField.RightField;
                                     sqlParam.Append(" `" + mainTable.JoinDb.Name + "`.`" + mainTable.TableName + "`.`" + mainTableField.FieldName + "` = `" + it.JoinDb.Name + "`.`" + it.TableName + "`.`" + otherTableField.FieldName + "` ");
                                 }
 
@@ -408,8 +408,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                         sqlParam.Append(" ON ");
                                     else
                                         sqlParam.Append(" AND ");
-                                    var mainTableField = mainTable.JoinField.Any(it => it.Id == refJoinField.LeftFieldId) ? refJoinField.LeftField : refJoinField.RightField;
-                                    var otherTableField = mainTable.JoinField.Any(it => it.Id == refJoinField.RightFieldId) ? refJoinField.RightField : refJoinField.LeftField;
+                                    var mainTableField = refJoinField.LeftField.JoinTableId == mainTable.Id ? refJoinField.LeftField : refJoinField.RightField;
+                                    var otherTableField = refJoinField.RightField.JoinTableId == mainTable.Id ? refJoinField.LeftField : refJoinField.RightField;
                                     sqlParam.Append(" `" + mainTable.JoinDb.Name + "`.`" + mainTable.TableName + "`.`" + mainTableField.FieldName + "` = `" + it.JoinDb.Name + "`.`" + it.TableName + "`.`" + otherTableField.FieldName + "` ");
                                 }
 
