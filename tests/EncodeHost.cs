@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Entities;
 
@@ -86,6 +87,7 @@ INSERT INTO `{DataDb}`.`extra` (`code`,`period`,`employees`,`city`) VALUES
                     CurrentStatus = 401,
                     MainTablePriority = parts.Length > 1 ? MainTablePriorityOption.Option1Default : MainTablePriorityOption.Option0None,
                     DataProviderId = parts.Length > 1 ? uint.Parse(parts[1]) : null,
+                    Algorithm = new List<JObject>(),
                 });
             }
             context.SaveChanges();

@@ -378,7 +378,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     i++;
                 }
             }
-            return (T)DynamicExpressionParser.ParseLambda(xParams, typeof(T), formula.ToString()).Compile().DynamicInvoke(values);
+            var config = new ParsingConfig();
+            config.CustomTypeProvider = new System.Linq.Dynamic.Core.CustomTypeProviders.DefaultDynamicLinqCustomTypeProvider(config, new List<Type> { typeof(Enumerable) });
+            return (T)DynamicExpressionParser.ParseLambda(config, xParams, typeof(T), formula.ToString()).Compile().DynamicInvoke(values);
         }
 
         /// <summary>

@@ -197,10 +197,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     List<object> itemvals = new List<object>();
                     foreach (DateTime i in dates)
                     {
-                        // The copy is taken before Value is set, so every evaluation starts from
-                        // the bare encode.
+                        // The copy is taken before Value is set, so it starts from the bare
+                        // encode, which evaluates to nothing: the date itself is used then.
                         WdQueryWhere item1 = item.Copy();
-                        itemvals.Add(item1.EvalReportDate(i));
+                        itemvals.Add(item1.EvalReportDate(i) ?? i.ToString("yyyy-MM-dd"));
                     }
 
                     item.Value = itemvals;
@@ -209,7 +209,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 {
                     item.State = WdWhereOptions.WhereOption1Eq;
                     WdQueryWhere item1 = item.Copy();
-                    item.Value = item1.EvalReportDate(dates.FirstOrDefault());
+                    item.Value = item1.EvalReportDate(dates.First()) ?? dates.First().ToString("yyyy-MM-dd");
                 }
 
                 condition.Where.Add(item);

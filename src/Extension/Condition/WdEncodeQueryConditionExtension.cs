@@ -163,7 +163,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                     foreach (var it in dates)
                     {
                         var wd = sotckWhere.Copy();
-                        objects.Add(wd.EvalReportDate(it));
+                        objects.Add(wd.EvalReportDate(it) ?? it.ToString("yyyy-MM-dd"));
                     }
                     sotckWhere.Value = objects;
                 }
@@ -171,7 +171,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                 {
                     sotckWhere.State = WdWhereOptions.WhereOption1Eq;
                     var wd = sotckWhere.Copy();
-                    sotckWhere.Value = wd.EvalReportDate(dates.FirstOrDefault());
+                    sotckWhere.Value = wd.EvalReportDate(dates.First()) ?? dates.First().ToString("yyyy-MM-dd");
                 }
 
                 condition.Where.Add(sotckWhere);
