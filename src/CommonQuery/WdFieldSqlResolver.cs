@@ -125,6 +125,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                     sb.Append($" {fun}(DATE_FORMAT(`{tbname}`.`{igname}`,'%Y')) AS `{gname}` ");
                                 break;
                         }
+                        sb.Append(",");
                     }
                     sb.DeleteLast(",");
                     sb.Append($" FROM `{mainTable.TableName}` ");
@@ -291,6 +292,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                         sb.Append($" {fun}(DATE_FORMAT(`{tbname}`.`{igname}`,'%Y')) AS `{gname}` ");
                                     break;
                             }
+                            sb.Append(",");
                         }
                     }
                     sb.DeleteLast(",");
@@ -334,14 +336,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                     break;
                             }
                             sb.Append($" `{dbName}`.`{tbName}` ");
-                            sb.Append($" ON ");
+                            sb.Append($" ON 1 = 1 ");
                             foreach (var onWith in joinOpt.OnWith)
                             {
                                 var lf = allFields.FirstOrDefault(e => e.Id == onWith.Left);
                                 var rf = allFields.FirstOrDefault(e => e.Id == onWith.Right);
                                 if (lf != null && rf != null)
                                 {
-                                    sb.Append($" `{lf.JoinTable.TableName}`.`{lf.FieldName}` = `{rf.JoinTable.TableName}`.`{rf.FieldName}` ,");
+                                    sb.Append($" AND `{lf.JoinTable.TableName}`.`{lf.FieldName}` = `{rf.JoinTable.TableName}`.`{rf.FieldName}` ");
                                 }
                             }
                             sb.DeleteLast(",");
@@ -531,6 +533,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                     }
                     sb.Append($" ) AS `MtGroupByTotal` ");
                 }
+                else if (qc.AGGField != null && qc.AGGField.Any())
+                {
+                    sb.Append($" ) AS `MtGroupByTotal` ");
+                }
                 var sstr = sb?.ToString();
                 res = new WdSqlParam() { Sql = sstr, Params = param, DbName = mainTable.JoinDb.Name };
             }
@@ -691,14 +697,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                     break;
                             }
                             sb.Append($" `{dbName}`.`{tbName}` ");
-                            sb.Append($" ON ");
+                            sb.Append($" ON 1 = 1 ");
                             foreach (var onWith in joinOpt.OnWith)
                             {
                                 var lf = returnFields.FirstOrDefault(e => e.Id == onWith.Left);
                                 var rf = returnFields.FirstOrDefault(e => e.Id == onWith.Right);
                                 if (lf != null && rf != null)
                                 {
-                                    sb.Append($" `{lf.JoinTable.TableName}`.`{lf.FieldName}` = `{rf.JoinTable.TableName}`.`{rf.FieldName}` ,");
+                                    sb.Append($" AND `{lf.JoinTable.TableName}`.`{lf.FieldName}` = `{rf.JoinTable.TableName}`.`{rf.FieldName}` ");
                                 }
                             }
                             sb.DeleteLast(",");
@@ -718,6 +724,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                         }
                     }
                     sb.DeleteLast(",");
+                    sb.Append($" ) AS `MtGroupByTotal` ");
+                }
+                else if (qc.Aggregation != null && qc.Aggregation.Any())
+                {
                     sb.Append($" ) AS `MtGroupByTotal` ");
                 }
 
