@@ -36,9 +36,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.DBContext
                     if (prop.Name.ToLower() == "children")
                     {
                         // The children query is not tied to this parent; every parent gets the
-                        // rows from childrenPredicate with their own children loaded, and a null
-                        // childrenPredicate loads the whole set.
-                        var children = await QueryTree(etlROContext, childrenPredicate);
+                        // rows from childrenPredicate, and a null childrenPredicate loads the whole
+                        // set. Those rows get empty children, so the query ends at two levels.
+                        var children = await QueryTree(etlROContext, childrenPredicate, _ => false);
                         // The property type must accept List<TEntity>, or SetValue throws.
                         prop.SetValue(item, children);
                     }

@@ -72,8 +72,31 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Encode
         /// <returns></returns>
         public static string GeneratedChildrenCategoryCode(this EtlEncodeCategory encodeCategory)
         {
-            // Always returns null.
-            return null;
+            if (encodeCategory != null)
+            {
+                using var _etlContext = new EtlContext(EtlScopeServerProvider.GetService<DbContextOptions<EtlContext>>(EtlScopeServerProvider.ServiceProvider));
+                var encodeCategoryObj = _etlContext.EncodeCategory.IgnoreQueryFilters().FirstOrDefault(it => it.Code == encodeCategory.Code);
+                if (encodeCategoryObj != null)
+                {
+                    var num = 1;
+                    var count = _etlContext.EncodeCategory.IgnoreQueryFilters().Count(it => it.ParentCode == encodeCategoryObj.Code);
+                    var code = encodeCategoryObj.Code + $"{count + num}".PadLeft(3, '0');
+                    while (_etlContext.EncodeCategory.IgnoreQueryFilters().Any(it => it.Code.ToString() == code))
+                    {
+                        num++;
+                        code = encodeCategoryObj.Code + $"{count + num}".PadLeft(3, '0');
+                    }
+                    return code;
+                }
+                else
+                {
+                    throw new Exception("分类不存在！");
+                }
+            }
+            else
+            {
+                throw new Exception("分类不能为空！");
+            }
         }
 
 
