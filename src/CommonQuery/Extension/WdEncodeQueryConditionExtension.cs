@@ -209,7 +209,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 {
                     item.State = WdWhereOptions.WhereOption1Eq;
                     WdQueryWhere item1 = item.Copy();
-                    item.Value = item1.EvalReportDate(dates.First()) ?? dates.First().ToString("yyyy-MM-dd");
+                    item.Value = item1.EvalReportDate(dates.FirstOrDefault()) ?? dates.FirstOrDefault().ToString("yyyy-MM-dd");
                 }
 
                 condition.Where.Add(item);

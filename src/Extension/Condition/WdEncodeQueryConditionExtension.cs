@@ -171,7 +171,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                 {
                     sotckWhere.State = WdWhereOptions.WhereOption1Eq;
                     var wd = sotckWhere.Copy();
-                    sotckWhere.Value = wd.EvalReportDate(dates.First()) ?? dates.First().ToString("yyyy-MM-dd");
+                    sotckWhere.Value = wd.EvalReportDate(dates.FirstOrDefault()) ?? dates.FirstOrDefault().ToString("yyyy-MM-dd");
                 }
 
                 condition.Where.Add(sotckWhere);
