@@ -14,8 +14,6 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
     public class EncodeHost : EtlTestHost
     {
         public string DataDb { get; }
-        public uint ReportId { get; }
-        public uint ExtraId { get; }
 
         public EncodeHost() : this("etl_test_encode") { }
 
@@ -69,8 +67,6 @@ INSERT INTO `{DataDb}`.`extra` (`code`,`period`,`employees`,`city`) VALUES
                 }
             });
             context.SaveChanges();
-            ReportId = report.Id;
-            ExtraId = extra.Id;
         }
 
         /// <summary>"CODE" is an Option0None code; "CODE:n" an Option1Default code of data provider n. All are State Query (401).</summary>
