@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MySqlConnector;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Entities;
@@ -118,11 +119,33 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             var sql = Condition(@"{Where:[{Encode:'F90001V',State:1,Value:""it's""},{Encode:'S003V',State:1,Value:null},{Encode:'S003V',State:2,Value:'al'},
                 {Encode:'S001N',State:3,Value:1},{Encode:'F90001V',State:8,Value:['a','b']}], WhereOr:[{Encode:'S002N',State:5,Value:2},{Encode:'S002N',State:6,Value:3}]}").ConditionSelectSql();
 
-            Assert.Equal(" 1 = 1  AND `F90001V` = 'it''s'  AND `S003V` is null  AND `S003V` LIKE '%al%'  AND `S001N` > '1'  AND `F90001V` IN ('a','b')  `S002N` < '2'  OR `S002N` <= '3' ", sql);
+            Assert.Equal(" 1 = 1  AND `F90001V` = 'it''s'  AND `S003V` is null  AND `S003V` LIKE '%al%'  AND `S001N` > '1'  AND `F90001V` IN ('a','b') AND (  `S002N` < '2'  OR `S002N` <= '3'  ) ", sql);
 
             var negations = Twin.ConditionSql(Condition(@"{Where:[{Encode:'F90001V',State:10,Value:'a'},{Encode:'F90001V',State:10,Value:null},
                 {Encode:'S003V',State:11,Value:'b'},{Encode:'F90001V',State:9,Value:""'c', 'd'""}]}").Where, WdConditionOptions.ConditionOption1And);
             Assert.Equal(" AND F90001V != 'a'  AND F90001V IS NOT NULL  AND S003V NOT LIKE '%b%'  AND F90001V NOT IN ('c','d')", negations);
+        }
+
+        [Theory]
+        [InlineData("{Where:[{Encode:'S105V',State:1,Value:null}], WhereOr:[{Encode:'S106V',State:2,Value:\"ab'c\"},{Encode:'S107N',State:3,Value:3}]}", new[] { 1, 2 })]
+        [InlineData("{Where:[{Encode:'S108V',State:7,Value:'m,n'}]}", new[] { 1, 2, 4 })]
+        [InlineData("{Where:[{Encode:'S105V',State:1,Value:null}], WhereOrArrayAnd:[[{Encode:'S108V',State:1,Value:'n'},{Encode:'S108V',State:1,Value:'o'}],[{Encode:'S107N',State:4,Value:5}]]}", new[] { 1, 2, 3, 4 })]
+        public void ConditionSelectSqlSelectsTheRowsAsAWhereClause(string json, int[] expected)
+        {
+            const string db = "etl_test_condition_sql";
+            EtlTestHost.Sql($@"DROP DATABASE IF EXISTS `{db}`; CREATE DATABASE `{db}`;
+CREATE TABLE `{db}`.`t` (`ID` INT PRIMARY KEY, `S105V` VARCHAR(8) NULL, `S106V` VARCHAR(8), `S107N` INT, `S108V` VARCHAR(8));
+INSERT INTO `{db}`.`t` VALUES (1,NULL,'xab''cy',1,'m'), (2,NULL,'z',5,'n'), (3,NULL,'z',2,'o'), (4,'a','ab''c',9,'n'), (5,'b','z',1,'o'), (6,'c','z',7,'p');");
+            using var connection = new MySqlConnection($"Server={EtlTestHost.Host};Port={EtlTestHost.Port};Database={db};User ID={EtlTestHost.User};Password={EtlTestHost.Password};");
+            connection.Open();
+            foreach (var where in new[] { Condition(json).ConditionSelectSql(), Twin.ConditionSelectSql(Condition(json)) })
+            {
+                using var reader = new MySqlCommand("SELECT `ID` FROM `t` WHERE " + where + " ORDER BY `ID`", connection).ExecuteReader();
+                var ids = new List<int>();
+                while (reader.Read()) ids.Add(reader.GetInt32(0));
+                Assert.Equal(expected, ids);
+            }
+            EtlTestHost.Sql($"DROP DATABASE `{db}`");
         }
 
         [Fact]

@@ -1,15 +1,14 @@
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Entities;
 
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
 {
     /// <summary>
-    /// A data database with two tables (report: nine rows of three stocks; extra: four rows keyed by code and period),
-    /// and the codes, join fields and relationship that point at them.
+    /// A data database with two tables (report: nine rows of three stocks; extra: four rows keyed by code and report_date),
+    /// and the codes, join fields and relationship that point at them. Plain codes are stored with no Algorithm.
     /// </summary>
     public class EncodeHost : EtlTestHost
     {
@@ -33,8 +32,8 @@ INSERT INTO `{DataDb}`.`report` (`stock_code`,`stock_name`,`report_date`,`merge_
  ('600000','浦发银行','2024-12-31','合并报表',210.00,21,'epsilon'),
  ('600000','浦发银行','2024-12-31','母公司报表',160.00,-16,'zeta'),
  ('000002','万科A','2024-12-31','合并报表',50.00,NULL,'orphan');
-CREATE TABLE `{DataDb}`.`extra` (`ID` INT AUTO_INCREMENT PRIMARY KEY, `code` VARCHAR(16), `period` DATE, `employees` INT, `city` VARCHAR(16));
-INSERT INTO `{DataDb}`.`extra` (`code`,`period`,`employees`,`city`) VALUES
+CREATE TABLE `{DataDb}`.`extra` (`ID` INT AUTO_INCREMENT PRIMARY KEY, `code` VARCHAR(16), `report_date` DATE, `employees` INT, `city` VARCHAR(16));
+INSERT INTO `{DataDb}`.`extra` (`code`,`report_date`,`employees`,`city`) VALUES
  ('000001','2023-12-31',3000,'深圳'), ('000001','2024-12-31',3100,'深圳'), ('600000','2024-12-31',5000,'上海'), ('688001','2024-12-31',700,'苏州');");
 
             using var context = NewContext();
@@ -48,7 +47,7 @@ INSERT INTO `{DataDb}`.`extra` (`code`,`period`,`employees`,`city`) VALUES
             var reportCode = Field(report, "stock_code", "F90001V", 1);
             var reportDate = Field(report, "report_date", "F91996D");
             var extraCode = Field(extra, "code", "F90001V");
-            var extraPeriod = Field(extra, "period", "F91996D");
+            var extraPeriod = Field(extra, "report_date", "F91996D");
             context.JoinField.AddRange(reportCode, reportDate, extraCode, extraPeriod,
                 Field(report, "stock_name", "F90002V"), Field(report, "merge_type", "F91997V"),
                 Field(report, "revenue", "S001N"), Field(report, "profit", "S002N"), Field(report, "remark", "S003V"),
@@ -83,7 +82,6 @@ INSERT INTO `{DataDb}`.`extra` (`code`,`period`,`employees`,`city`) VALUES
                     CurrentStatus = 401,
                     MainTablePriority = parts.Length > 1 ? MainTablePriorityOption.Option1Default : MainTablePriorityOption.Option0None,
                     DataProviderId = parts.Length > 1 ? uint.Parse(parts[1]) : null,
-                    Algorithm = new List<JObject>(),
                 });
             }
             context.SaveChanges();

@@ -99,6 +99,16 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             Assert.Equal(3, grouped.Total);
         }
 
+        [Fact]
+        public async Task GroupByOnJoinedTablesNamesTheTableOfTheColumn()
+        {
+            var res = await Page(@"{List:['F91996D','S005V'], Where:[{Encode:'F90001V',State:1,Value:'000001'}], GPBField:['F91996D'],
+                Sort:[{Encode:'F91996D',State:1}], DataTableWay:0, Current:0, Psize:10}");
+
+            Assert.Equal(2, res.Total);
+            Assert.Equal(new object[] { new DateTime(2023, 12, 31), new DateTime(2024, 12, 31) }, res.Records.Select(r => r["F91996D"]));
+        }
+
         [Theory]
         [InlineData(0, 6)]
         [InlineData(1, 9)]
@@ -143,8 +153,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
 
         private static async Task<List<WdEncodeConditionAnalysisField>> TwoConditions() => await new Dictionary<string, WdEncodeQueryCondition>
         {
-            ["a"] = Condition(@"{List:['S001N'], Where:[{Encode:'F90001V',State:1,Value:'000001'},{Encode:'F91996D',State:1,Value:'2023-12-31'},
-                {Encode:'F91997V',State:1,Value:'合并报表'}], Current:0, Psize:1}"),
+            ["a"] = Condition(@"{List:['S001N'], Where:[{Encode:'F90001V',State:1,Value:'000001'},{Encode:'F91997V',State:1,Value:'合并报表'}],
+                Sort:[{Encode:'S001N',State:2}], Current:0, Psize:1}"),
             ["b"] = Condition("{List:['S004N'], Where:[{Encode:'F90001V',State:1,Value:'600000'}], Current:0, Psize:1}"),
         }.AnalysisFields();
 
@@ -154,20 +164,20 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             var dynamicQuery = EtlScopeServerProvider.ServiceProvider.GetRequiredService<WdDynamicQuery>();
 
             var values = dynamicQuery.MultipleEncodeQuery(await TwoConditions());
-            Assert.Equal(100.0, values["a"]);
+            Assert.Equal(120.0, values["a"]);
             Assert.Equal(5000.0, values["b"]);
 
             var dataSet = dynamicQuery.MultipleEncodeQueryDataSet(await TwoConditions());
-            Assert.Equal(100m, dataSet.Tables["a"].Rows[0]["S001N"]);
+            Assert.Equal(120m, dataSet.Tables["a"].Rows[0]["S001N"]);
             Assert.Equal(5000, dataSet.Tables["b"].Rows[0]["S004N"]);
 
             var dynamicSet = dynamicQuery.DynamicMultipleEncodeQueryDataSet(await TwoConditions());
-            Assert.Equal(100m, dynamicSet.Tables["a"].Rows[0]["a"]);
+            Assert.Equal(120m, dynamicSet.Tables["a"].Rows[0]["a"]);
             Assert.Equal(5000, dynamicSet.Tables["b"].Rows[0]["b"]);
 
             var sqls = dynamicQuery.EncodeSqlResolver.ResolverQuerySqlWithDictionary(
                 (await TwoConditions()).ToDictionary(c => c.ComputeParamName, c => (IConditionAnalysisField)c));
-            Assert.Equal(100m, dynamicQuery.SqlHelper.SelectDataTable(sqls["a"]).Rows[0]["S001N"]);
+            Assert.Equal(120m, dynamicQuery.SqlHelper.SelectDataTable(sqls["a"]).Rows[0]["S001N"]);
             Assert.Equal(5000, dynamicQuery.SqlHelper.SelectDataTable(sqls["b"]).Rows[0]["S004N"]);
         }
     }

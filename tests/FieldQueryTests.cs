@@ -79,6 +79,15 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             Assert.Equal(qty, north["Gqty"]);
         }
 
+        [Fact]
+        public async Task TotalCountsTheGroupsWhoseFirstAggregateIsNull()
+        {
+            var res = await Query("{CollectionName:'sales', AGGField:[{FieldName:'sales.note',State:1},{FieldName:'sales.region'}], GPBField:['sales.region'], Current:0, Psize:100}");
+
+            Assert.Equal(3, res.Count);
+            Assert.Equal(3, res.Total);
+        }
+
         [Theory]
         [InlineData(1, "24-01-15", 5)]
         [InlineData(2, "24-01", 3)]

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
+using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
@@ -15,6 +17,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
 {
     /// <summary>
     /// The encode data plus formula codes (CurrentStatus 0) whose Algorithm holds operands over S001N (revenue) and S002N (profit).
+    /// F90001V, F91996D and F91997V are stored with no Algorithm, as plain codes are.
     /// </summary>
     public class FormulaHost : EncodeHost
     {
@@ -92,6 +95,25 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
         }
 
         [Fact]
+        public async Task CombinationWithNoRowGivesNull()
+        {
+            var rows = await Condition(@"{List:['F90001V','F91996D','F91997V','C008N'], Where:[{Encode:'F90001V',State:8,Value:['000001','000002']},
+                {Encode:'F91996D',State:8,Value:['2023-12-31','2024-12-31']},{Encode:'F91997V',State:8,Value:'合并报表,母公司报表'}], Current:0, Psize:100}").QueryData();
+
+            Assert.Equal(new object[] { 100.0, 80.0, 120.0, 90.0, null, null, 50.0, null }, rows.Select(r => r["C008N"]));
+        }
+
+        [Fact]
+        public async Task FillFormulaParamValueComputeTakesTheDateAndKeepPlacesACount()
+        {
+            Task<double> Fill(string algorithm, string mergeType) => WdEncodeAnalysisConditionExtension.ResolveConditionFormula(JArray.Parse(algorithm).Cast<JObject>().ToList())
+                .FillFormulaParamValueCompute("000001", mergeType, new DateTime(2024, 12, 31));
+
+            Assert.Equal(120.5, await Fill($"[{FormulaHost.Revenue},{{OperandType:1,Value:'+'}},{{OperandType:2,Value:0.5}}]", "合并报表"));
+            Assert.Equal(12.9, await Fill($"[{{OperandType:4,Action:0,Args:[[{FormulaHost.Revenue},{{OperandType:1,Value:'/'}},{{OperandType:2,Value:7}}],[{{OperandType:2,Value:1}}]]}}]", "母公司报表"));
+        }
+
+        [Fact]
         public async Task ActionWithWrongArgumentsThrows()
         {
             var error = await Assert.ThrowsAsync<Exception>(() => Condition(@"{List:['C009N'], Where:[{Encode:'F90001V',State:1,Value:'000001'}], Current:0, Psize:1}").QueryData());
@@ -114,6 +136,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             Assert.Equal(999999, field.Condition.Psize);
             Assert.Equal(new[] { "F91996D", "F91997V", "F90001V" }, field.Condition.Where.Select(w => w.Encode));
             Assert.Equal(WdWhereOptions.WhereOption8InConstant, field.Condition.Where[1].State);
+            var rows = EtlScopeServerProvider.ServiceProvider.GetRequiredService<WdDynamicQuery>().DynamicMultipleEncodeQueryDataSet(fields).Tables[0].Rows;
+            Assert.Equal(new object[] { 210m, 160m }, rows.Cast<DataRow>().Select(r => r[field.ComputeParamName]));
 
             Assert.Equal(5.0, WdEncodeAnalysisConditionExtension.ComputeFormula<double>(new StringBuilder("Math.Abs(a) * 2 + b"),
                 new Dictionary<string, object> { ["a"] = -1.5, ["b"] = 2.0 }));

@@ -6,7 +6,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
 {
     /// <summary>
     /// A data database with a sales table (five rows) and a target table keyed by region and product,
-    /// each registered as an EtlJoinTable whose join fields name every column.
+    /// each registered as an EtlJoinTable whose join fields name every column (the ID fields as "sales.ID" and "target.ID").
     /// </summary>
     public class SalesHost : EtlTestHost
     {
@@ -31,11 +31,11 @@ INSERT INTO `{DataDb}`.`target` (`region_code`,`product_code`,`target_qty`) VALU
             var db = new EtlJoinDb { Name = DataDb };
             var sales = new EtlJoinTable { TableName = "sales", JoinDb = db };
             var target = new EtlJoinTable { TableName = "target", JoinDb = db };
-            var fields = new[] { "region", "product", "sold_on", "amount", "qty", "note" }.Select(n => new EtlJoinField { JoinTable = sales, FieldName = n })
-                .Concat(new[] { "region_code", "product_code", "target_qty" }.Select(n => new EtlJoinField { JoinTable = target, FieldName = n })).ToList();
+            var fields = new[] { "ID", "region", "product", "sold_on", "amount", "qty", "note" }.Select(n => new EtlJoinField { JoinTable = sales, FieldName = n })
+                .Concat(new[] { "ID", "region_code", "product_code", "target_qty" }.Select(n => new EtlJoinField { JoinTable = target, FieldName = n })).ToList();
             context.JoinField.AddRange(fields);
             context.SaveChanges();
-            fields.ForEach(f => FieldIds[f.FieldName] = f.Id);
+            fields.ForEach(f => FieldIds[f.FieldName == "ID" ? f.JoinTable.TableName + ".ID" : f.FieldName] = f.Id);
             SalesId = sales.Id;
             TargetId = target.Id;
         }

@@ -91,5 +91,28 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             Assert.Contains((200.0, 15.0), values);
             Assert.Contains((80.0, 8.0), values);
         }
+
+        [Fact]
+        public async Task TotalsOfJoinedAggregatesCountEveryGroup()
+        {
+            var left = await Condition(@"{TableId:{sales}, Joins:[{JoinOption:0, TableId:{target}, OnWith:[{Left:{region},Right:{region_code}},{Left:{product},Right:{product_code}}]}],
+                Aggregation:[{FieldId:{target_qty},State:1},{FieldId:{region}}], AggregationBy:[{region}], Current:0, Psize:100}").QueryPagingData();
+            Assert.Equal(3, left.Count);
+            Assert.Equal(3, left.Total);
+
+            var right = await Condition(@"{TableId:{sales}, Joins:[{JoinOption:1, TableId:{target}, OnWith:[{Left:{region},Right:{region_code}}]}],
+                Aggregation:[{FieldId:{target.ID}},{FieldId:{sales.ID},State:5}], AggregationBy:[{target.ID}], Current:0, Psize:100}").QueryPagingData();
+            Assert.Equal(3, right.Count);
+            Assert.Equal(3, right.Total);
+        }
+
+        [Fact]
+        public async Task SortOnJoinedTablesNamesTheTableOfTheField()
+        {
+            var res = await Condition(@"{TableId:{sales}, Fields:[{qty}], Joins:[{JoinOption:0, TableId:{target}, OnWith:[{Left:{region},Right:{region_code}}]}],
+                Sort:[{FieldId:{sales.ID},State:2}], Current:0, Psize:100}").QueryPagingData();
+
+            Assert.Equal(new object[] { 8.0, 5.0, 15.0, 20.0, 10.0 }, res.Records.Select(r => r[Id("qty")]));
+        }
     }
 }

@@ -211,7 +211,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
         /// <param name="condition"></param>
         /// <param name="sbsql"></param>
         /// <param name="mainTable"></param>
-        public static void ResolverEncodeSort(WdEncodeQueryCondition condition, StringBuilder sbsql, EtlJoinTable mainTable)
+        /// <param name="allFields"></param>
+        public static void ResolverEncodeSort(WdEncodeQueryCondition condition, StringBuilder sbsql, EtlJoinTable mainTable, List<EtlJoinField> allFields = null)
         {
             //排序
             foreach (var item in condition.Sort)
@@ -219,9 +220,11 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 // ORDER BY is written only before the first entry, and a comma follows every entry
                 // except the last. An empty Sort list writes nothing.
                 var index = condition.Sort.IndexOf(item);
-                // Doubling backticks keeps a code from closing the quoted identifier. The code is
-                // used as the column name directly, with no table prefix.
-                var encode = item.Encode?.Replace("`", "``");
+                // A code whose field is known is sorted by its qualified column, which a compute
+                // name may have aliased away; otherwise the code is used as the column name, its
+                // backticks doubled so it cannot close the quoted identifier.
+                var field = allFields?.FirstOrDefault(f => f.Encode == item.Encode);
+                var encode = field != null ? field.JoinTable.JoinDb.Name + "`.`" + field.JoinTable.TableName + "`.`" + field.FieldName : item.Encode?.Replace("`", "``");
                 switch (item.State)
                 {
                     case WdSortOptions.SortOption1Asc:

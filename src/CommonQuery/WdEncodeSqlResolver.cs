@@ -157,7 +157,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                         var groupField = allFields.FirstOrDefault(f => f.Encode == code);
                         if (groupField != null)
                         {
-                            sqlParam.Append(" `" + groupField.FieldName + "` ,");
+                            sqlParam.Append(" `" + groupField.JoinTable.JoinDb.Name + "`.`" + groupField.JoinTable.TableName + "`.`" + groupField.FieldName + "` ,");
                         }
                     }
                     sqlParam.DeleteLast(",");
@@ -290,7 +290,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                         var groupField = allFields.FirstOrDefault(f => f.Encode == gpfid);
                         if (groupField != null)
                         {
-                            sqlParam.Append(" `" + groupField.FieldName + "` ,");
+                            sqlParam.Append(" `" + groupField.JoinTable.JoinDb.Name + "`.`" + groupField.JoinTable.TableName + "`.`" + groupField.FieldName + "` ,");
                         }
                     }
                     sqlParam.DeleteLast(",");
@@ -300,7 +300,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 if (queryCondition.Sort is not null && queryCondition.Sort.Count > 0)
                 {
                     // Sorting is appended after GROUP BY, which matches MySQL clause order.
-                    WdEncodeConditionResolver.ResolverEncodeSort(queryCondition, sqlParam, mainTable);
+                    WdEncodeConditionResolver.ResolverEncodeSort(queryCondition, sqlParam, mainTable, allFields);
                 }
 
                 // Current is used directly as the row offset, not as a page number. For example,
@@ -427,7 +427,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                         var groupField = allFields.FirstOrDefault(f => f.Encode == gpfid);
                         if (groupField != null)
                         {
-                            sqlParam.Append(" `" + groupField.FieldName + "` ,");
+                            sqlParam.Append(" `" + groupField.JoinTable.JoinDb.Name + "`.`" + groupField.JoinTable.TableName + "`.`" + groupField.FieldName + "` ,");
                         }
                     }
                     sqlParam.DeleteLast(",");
@@ -436,7 +436,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 //order by
                 if (queryCondition.Sort is not null && queryCondition.Sort.Count > 0)
                 {
-                    WdEncodeConditionResolver.ResolverEncodeSort(queryCondition, sqlParam, mainTable);
+                    WdEncodeConditionResolver.ResolverEncodeSort(queryCondition, sqlParam, mainTable, allFields);
                 }
 
                 // The offset and size are formatted straight into the text, so they must already

@@ -389,7 +389,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 List<MySqlParameter> param = new List<MySqlParameter>();
                 if (qc.AGGField != null && qc.AGGField.Any())
                 {
-                    sb.Append(@" SELECT COUNT(`MtGroupByTotal`.`" + $"G{qc.AGGField.First().FieldName.Split(".").Last()}" + "`) AS `MtTotal` from ( SELECT");
+                    sb.Append(@" SELECT COUNT(*) AS `MtTotal` from ( SELECT");
                 }
                 else if (qc.GPBField != null && qc.GPBField.Any())
                 {
@@ -550,8 +550,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 returnFields = tf.GetAllFields();
                 if (qc.Aggregation != null && qc.Aggregation.Any())
                 {
-                    var fd = returnFields.FirstOrDefault(e => e.Id == qc.Aggregation.First().FieldId);
-                    sb.Append(@" SELECT COUNT(`MtGroupByTotal`.`" + $"G{fd.FieldName}" + "`) AS `MtTotal` from ( SELECT");
+                    sb.Append(@" SELECT COUNT(*) AS `MtTotal` from ( SELECT");
                 }
                 else if (qc.AggregationBy != null && qc.AggregationBy.Any())
                 {
@@ -570,7 +569,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                         {
                             var tbname = field.JoinTable.TableName;
                             var igname = field.FieldName;
-                            var gname = $"G{igname}";
+                            var gname = $"G{qc.Aggregation.IndexOf(item)}";
                             string fun = "";
                             switch (item.State)
                             {
@@ -919,7 +918,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 var field = allFields.FirstOrDefault(e => e.Id == item.FieldId);
                 if (field != null)
                 {
-                    sbsql.Append((field.FieldName ?? ""));
+                    sbsql.Append($"`{field.JoinTable.TableName}`.`{field.FieldName}`");
                     switch (item.State)
                     {
                         case WdSortOptions.SortOption1Asc:

@@ -32,7 +32,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         {
             var dataList = new List<Dictionary<string, object>>();
             //先解析公式混合条件
-            var computeFormulaAnalysis = analysisCondition.Encodes.Where(it => it.Algorithm.Any()).Select(it =>
+            var computeFormulaAnalysis = analysisCondition.Encodes.Where(it => it.Algorithm != null && it.Algorithm.Any()).Select(it =>
             {
                 var computeFormula = ResolveConditionFormula(it.Algorithm);
                 return (new List<WdEncodeConditionAnalysisField>(), EnCode: it.Code, computeFormula);
@@ -171,6 +171,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                                     }
                                                 }
                                             }
+                                            else
+                                            {
+                                                computeFormulaTemp.Item3.Pairs[key] = null;
+                                            }
                                         }
                                     }
                                     try
@@ -292,6 +296,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     if (t is WdEncodeQueryCondition condition)
                     {
                         var cpCondition = condition.CopyEvalParamValue(date);
+                        cpCondition.CheckReportDate(new List<DateTime>() { date });
                         cpCondition.CheckMergeType(new List<string>() { mergeType });
                         cpCondition.CheckSotckCode(new List<string>() { stockCode });
                         dic[item.Key] = cpCondition;
@@ -327,7 +332,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     var t = item.Value;
                     if (t is WdEncodeQueryCondition condition)
                     {
-                        dic[item.Key] = condition.Copy();
+                        var cpCondition = condition.Copy();
+                        cpCondition.List.AddRange(new List<string>() { "F90001V", "F91997V", "F91996D" }.Except(cpCondition.List));
+                        dic[item.Key] = cpCondition;
                     }
                 }
             }
@@ -464,7 +471,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 {
                                     computeFormula.Pairs.Add(item2.Key, item2.Value);
                                 }
-                                computeFormula.Formula.Append($"Math.Round({wdComputeFormulaP0.Formula}, {wdComputeFormula.Formula})");
+                                computeFormula.Formula.Append($"Math.Round({wdComputeFormulaP0.Formula}, Convert.ToInt32({wdComputeFormula.Formula}))");
                                 break;
                             case WdIndexEnums.IndexAction.Abs:
                                 if (actionOperand.Args == null || actionOperand.Args.Count == 0)

@@ -589,14 +589,20 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
 
             sb.Append(ConditionSql(condition.Where, WdConditionOptions.ConditionOption1And));
 
-            sb.Append(ConditionSql(condition.WhereOr, WdConditionOptions.ConditionOption2Or));
-
-            if (condition.WhereOrArrayAnd != null)
+            if (condition.WhereOr != null && condition.WhereOr.Any())
             {
+                sb.Append(" AND (" + ConditionSql(condition.WhereOr, WdConditionOptions.ConditionOption2Or) + " ) ");
+            }
+
+            if (condition.WhereOrArrayAnd != null && condition.WhereOrArrayAnd.Any())
+            {
+                // As the resolver writes it: OR ( (a OR b) AND (c) ).
+                sb.Append(" OR (");
                 foreach (var x in condition.WhereOrArrayAnd)
                 {
-                    sb.Append(ConditionSql(condition.Where, WdConditionOptions.ConditionOption3OrArrayAnd));
+                    sb.Append(" " + (condition.WhereOrArrayAnd.IndexOf(x) > 0 ? "AND" : "") + " (" + ConditionSql(x, WdConditionOptions.ConditionOption2Or) + " ) ");
                 }
+                sb.Append(" ) ");
             }
 
             return sb.ToString();
@@ -618,8 +624,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             connectBolean = "AND";
                             break;
                         case WdConditionOptions.ConditionOption2Or:
-                            // Under OR the first entry gets no connector, so the group starts "1 =
-                            // 1 x OR y". IndexOf returns the first equal entry, so a later
+                            // Under OR the first entry gets no connector, so the bracketed group
+                            // reads "(x OR y)". IndexOf returns the first equal entry, so a later
                             // duplicate of the first entry also gets no connector.
                             connectBolean = where.IndexOf(x) == 0 ? "" : "OR" ;
                             break;
@@ -668,7 +674,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             sb.Append($" {connectBolean} {column} <= '{EscapeSqlValue(x.Value)}' ");
                             break;
                         case WdWhereOptions.WhereOption7Isd:
-                            sb.Append($" {connectBolean} {column} find_in_set('{EscapeSqlValue(x.Value)}')");
+                            sb.Append($" {connectBolean} find_in_set({column}, '{EscapeSqlValue(x.Value)}')");
                             break;
                         case WdWhereOptions.WhereOption8InConstant:
                             if (x.Value != null)

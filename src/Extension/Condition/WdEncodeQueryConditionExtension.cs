@@ -464,14 +464,19 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             //& 组 AND
             stringBuilder.Append(ConditionSql(condition.Where, WdConditionOptions.ConditionOption1And));
             //| 组 OR
-            stringBuilder.Append(ConditionSql(condition.WhereOr, WdConditionOptions.ConditionOption2Or));
-            //| 单条之间用 OR，组之间 AND
-            if (condition.WhereOrArrayAnd != null)
+            if (condition.WhereOr != null && condition.WhereOr.Any())
             {
+                stringBuilder.Append(" AND (" + ConditionSql(condition.WhereOr, WdConditionOptions.ConditionOption2Or) + " ) ");
+            }
+            //| 单条之间用 OR，组之间 AND
+            if (condition.WhereOrArrayAnd != null && condition.WhereOrArrayAnd.Any())
+            {
+                stringBuilder.Append(" OR (");
                 foreach (var item in condition.WhereOrArrayAnd)
                 {
-                    stringBuilder.Append(ConditionSql(condition.Where, WdConditionOptions.ConditionOption3OrArrayAnd));
+                    stringBuilder.Append(" " + (condition.WhereOrArrayAnd.IndexOf(item) > 0 ? "AND" : "") + " (" + ConditionSql(item, WdConditionOptions.ConditionOption2Or) + " ) ");
                 }
+                stringBuilder.Append(" ) ");
             }
             return stringBuilder.ToString();
         }
@@ -536,7 +541,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                             strEval.Append($" {opera} {item.Encode} <= '{EscapeSqlValue(item.Value)}' ");
                             break;
                         case WdWhereOptions.WhereOption7Isd://原始数据_数据值 为字符串，中间使用 , 分割
-                            strEval.Append($" {opera} {item.Encode} find_in_set('{EscapeSqlValue(string.Join(",", SplitValueList(item.Value)))}')");
+                            strEval.Append($" {opera} find_in_set({item.Encode}, '{EscapeSqlValue(string.Join(",", SplitValueList(item.Value)))}')");
                             break;
                         case WdWhereOptions.WhereOption8InConstant:
                             if (item.Value != null)
