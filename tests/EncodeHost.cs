@@ -47,8 +47,8 @@ INSERT INTO `{DataDb}`.`extra` (`code`,`report_date`,`employees`,`city`) VALUES
             var reportCode = Field(report, "stock_code", "F90001V", 1);
             var reportDate = Field(report, "report_date", "F91996D");
             var extraCode = Field(extra, "code", "F90001V");
-            var extraPeriod = Field(extra, "report_date", "F91996D");
-            context.JoinField.AddRange(reportCode, reportDate, extraCode, extraPeriod,
+            var extraDate = Field(extra, "report_date", "F91996D");
+            context.JoinField.AddRange(reportCode, reportDate, extraCode, extraDate,
                 Field(report, "stock_name", "F90002V"), Field(report, "merge_type", "F91997V"),
                 Field(report, "revenue", "S001N"), Field(report, "profit", "S002N"), Field(report, "remark", "S003V"),
                 Field(extra, "employees", "S004N"), Field(extra, "city", "S005V"),
@@ -62,7 +62,7 @@ INSERT INTO `{DataDb}`.`extra` (`code`,`report_date`,`employees`,`city`) VALUES
                 TableRefJoinField = new List<EtlTableRelationshipJoinField>
                 {
                     new EtlTableRelationshipJoinField { LeftFieldId = reportCode.Id, RightFieldId = extraCode.Id },
-                    new EtlTableRelationshipJoinField { LeftFieldId = reportDate.Id, RightFieldId = extraPeriod.Id },
+                    new EtlTableRelationshipJoinField { LeftFieldId = reportDate.Id, RightFieldId = extraDate.Id },
                 }
             });
             context.SaveChanges();
