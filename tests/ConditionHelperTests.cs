@@ -9,6 +9,7 @@ using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.System;
 using Xunit;
 using static PRIRONOR.PACKAGE.ETLEFENTITY.Tests.EncodeHost;
 using Twin = PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition.WdEncodeQueryConditionExtension;
+using TwinWhere = PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition.WdQueryWhereExtension;
 
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
 {
@@ -41,6 +42,17 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             var where = new WdQueryWhere { Encode = "F91996D", Value = "2000-12-31", Eval = new List<WdEval> { new WdEval { EvalOption = WdEvalOptions.EvalOption1Year, Value = 0 } } };
             Assert.Equal("2023-12-31", where.EvalReportDate(new DateTime(2023, 3, 15)));
             Assert.NotNull(where.Eval);
+
+            // A Feb 29 that a year rule, or a quarter rule after one, moves into a non-leap year becomes Feb 28.
+            foreach (var leap in new[] { "{Where:[{Encode:'F91996D',Value:'2024-02-29',Eval:[{EvalOption:1,Value:-1}]}]}",
+                "{Where:[{Encode:'F91996D',Value:'2000-12-31',Eval:[{EvalOption:1,Value:-1},{EvalOption:2,Value:-1}]}]}" })
+            {
+                Assert.Equal("2023-2-28", Condition(leap).Where[0].EvalReportDate(t));
+                Assert.Equal("2023-2-28", Condition(leap).EvalParamValue(t).Where[0].Value);
+                var twin = Condition(leap).Where[0];
+                TwinWhere.EvalParamValue(twin, t);
+                Assert.Equal("2023-02-28", twin.Value);
+            }
         }
 
         [Fact]
@@ -91,6 +103,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             Assert.Equal("合并报表", single.GetQuerySingleMergeType());
             Assert.Equal(new DateTime(2024, 12, 31), single.GetReportPeriod());
             Assert.Equal(default, Condition("{Where:[]}").GetReportPeriod());
+
+            var arrays = Condition(@"{Where:[{Encode:'F91997V',State:8,Value:['合并报表','母公司报表']},{Encode:'F91998V',State:8,Value:['合并报表','母公司报表']},
+                {Encode:'F91996D',State:8,Value:['2024-12-31','2023-12-31']}]}");
+            Assert.Equal(new[] { "合并报表", "母公司报表" }, arrays.GetMergeTypes());
+            Assert.Equal(new[] { "合并报表", "母公司报表" }, Twin.GetMergeTypes(arrays));
+            Assert.Equal(new DateTime(2024, 12, 31), arrays.GetReportPeriod());
+            Assert.Equal(new DateTime(2024, 12, 31), Twin.GetReportPeriod(arrays));
             Assert.Equal("S001N", single.FirstEncode());
             Assert.Null(Condition("{List:[]}").FirstEncode());
         }
@@ -130,6 +149,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
         [InlineData("{Where:[{Encode:'S105V',State:1,Value:null}], WhereOr:[{Encode:'S106V',State:2,Value:\"ab'c\"},{Encode:'S107N',State:3,Value:3}]}", new[] { 1, 2 })]
         [InlineData("{Where:[{Encode:'S108V',State:7,Value:'m,n'}]}", new[] { 1, 2, 4 })]
         [InlineData("{Where:[{Encode:'S105V',State:1,Value:null}], WhereOrArrayAnd:[[{Encode:'S108V',State:1,Value:'n'},{Encode:'S108V',State:1,Value:'o'}],[{Encode:'S107N',State:4,Value:5}]]}", new[] { 1, 2, 3, 4 })]
+        [InlineData("{WhereOrArrayAnd:[[{Encode:'S108V',State:8,Value:[]},{Encode:'S108V',State:1,Value:'n'}],[{Encode:'S107N',State:4,Value:5}]]}", new[] { 2, 4 })]
+        [InlineData("{WhereOr:[{Encode:'S108V',State:8,Value:null},{Encode:'S107N',State:4,Value:7}]}", new[] { 4, 6 })]
         public void ConditionSelectSqlSelectsTheRowsAsAWhereClause(string json, int[] expected)
         {
             const string db = "etl_test_condition_sql";

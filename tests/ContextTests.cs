@@ -4,6 +4,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Context;
+using PRIRONOR.PACKAGE.ETLEFENTITY.DependencyInjection;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Entities;
 using Xunit;
 
@@ -64,6 +65,17 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             var join = Assert.Single(Assert.Single(table.TableRelationshipLeft).TableRefJoinField);
             Assert.Equal("C002", join.RightField.Encode);
             Assert.Equal(2, ro.Encode.Include(e => e.JoinField).Count(e => e.JoinField.Any()));
+        }
+
+        [Fact]
+        public void RegistrationWithoutAVersionDetectsTheServer()
+        {
+            var connection = $"Server={EtlTestHost.Host};Port={EtlTestHost.Port};Database={host.MetaDb};User ID={EtlTestHost.User};Password={EtlTestHost.Password};";
+            using var services = new ServiceCollection().AddReadWriteSplittingDbContextPool<EtlContext, EtlROContext>(connection, connection).BuildServiceProvider();
+            using var scope = services.CreateScope();
+
+            Assert.Equal(0, scope.ServiceProvider.GetRequiredService<EtlContext>().Encode.Count(e => e.Code == "none"));
+            Assert.Equal(0, scope.ServiceProvider.GetRequiredService<EtlROContext>().Encode.Count(e => e.Code == "none"));
         }
     }
 }

@@ -66,6 +66,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
         [InlineData("{Encode:'F90001V',State:7,Value:'000002,600000'}", 5)]
         [InlineData("{Encode:'F90001V',State:8,Value:['000001','000002']}", 5)]
         [InlineData("{Encode:'F90001V',State:8,Value:\"'000001', '000002'\"}", 5)]
+        [InlineData("{Encode:'F90001V',State:8,Value:[]}", 0)]
         [InlineData("{Encode:'F91996D',State:1,Value:'2023-12-31'}", 4)]
         public async Task EachWhereOperatorFiltersRows(string where, int expected)
         {
@@ -86,6 +87,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
                 Current:0, Psize:100}");
             Assert.Equal(new object[] { 50.0, 160.0, 210.0 }, orArrayAnd.Records.Select(r => r["S001N"]).OrderBy(v => v));
             Assert.Equal(3, orArrayAnd.Total);
+
+            // Conditions on a code with no field are dropped: the OR list then starts at the next one, a group of
+            // them is left out, and groups with no clause before them filter on their own.
+            var dropped = await Page("{List:['S001N'], WhereOr:[{Encode:'X999V',State:1,Value:1},{Encode:'S001N',State:3,Value:150}], Current:0, Psize:100}");
+            Assert.Equal(3, dropped.Total);
+            var groupsAlone = await Page(@"{List:['S001N'], WhereOrArrayAnd:[[{Encode:'X999V',State:1,Value:1}],[{Encode:'F90001V',State:1,Value:'600000'}]],
+                Current:0, Psize:100}");
+            Assert.Equal(new object[] { 150.0, 160.0, 200.0, 210.0 }, groupsAlone.Records.Select(r => r["S001N"]).OrderBy(v => v));
         }
 
         [Fact]

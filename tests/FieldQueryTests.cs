@@ -44,6 +44,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
         [InlineData("{FieldName:'region',State:7,Value:'east,south'}", 3)]
         [InlineData("{FieldName:'product',State:8,Value:['pear','plum']}", 2)]
         [InlineData("{FieldName:'region',State:8,Value:\"'north', 'east'\"}", 3)]
+        [InlineData("{FieldName:'product',State:8,Value:[]}", 0)]
         public async Task EachWhereOperatorFiltersRows(string where, int expected)
         {
             var res = await Query("{CollectionName:'sales', Where:[" + where + "], Current:0, Psize:100}");

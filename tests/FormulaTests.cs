@@ -10,6 +10,8 @@ using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Entities;
 using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Algorithm;
+using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.Algorithm;
+using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.WdIndexEnums;
 using Xunit;
 using static PRIRONOR.PACKAGE.ETLEFENTITY.Tests.EncodeHost;
 
@@ -81,7 +83,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
         [Fact]
         public async Task ActionsComputeTheirFunctions()
         {
-            var row = Assert.Single(await Condition(@"{List:['C002N','C003N','C004N','C005N','C006N','C007N','C008N'],
+            var row = Assert.Single(await Condition(@"{List:['C002N','C003N','C004N','C005N','C006N','C007N','C008N','S001N'],
                 Where:[{Encode:'F90001V',State:1,Value:'000001'},{Encode:'F91996D',State:1,Value:'2024-12-31'},{Encode:'F91997V',State:1,Value:'母公司报表'}],
                 Current:0, Psize:10}").QueryData());
 
@@ -92,6 +94,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             Assert.Equal(90.0, row["C006N"]);
             Assert.Equal(-9.0, row["C007N"]);
             Assert.Equal(90.0, row["C008N"]);
+            Assert.Null(row["S001N"]);
         }
 
         [Fact]
@@ -111,6 +114,24 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
 
             Assert.Equal(120.5, await Fill($"[{FormulaHost.Revenue},{{OperandType:1,Value:'+'}},{{OperandType:2,Value:0.5}}]", "合并报表"));
             Assert.Equal(12.9, await Fill($"[{{OperandType:4,Action:0,Args:[[{FormulaHost.Revenue},{{OperandType:1,Value:'/'}},{{OperandType:2,Value:7}}],[{{OperandType:2,Value:1}}]]}}]", "母公司报表"));
+        }
+
+        [Fact]
+        public void OperandsMadeFromValuesComputeAndDateTimeFormatFormats()
+        {
+            T Compute<T>(params BaseOperand[] operands)
+            {
+                var formula = WdEncodeAnalysisConditionExtension.ResolveConditionFormula(operands.Select(JObject.FromObject).ToList());
+                return WdEncodeAnalysisConditionExtension.ComputeFormula<T>(formula.Formula, formula.Pairs);
+            }
+
+            Assert.Equal(5.0, Compute<double>((NumberOperand)2.5, (StringOperand)"*", (NumberOperand)2));
+            Assert.Equal("2024-12", Compute<string>(new ActionOperand
+            {
+                OperandType = AlgorithmOperandType.Action,
+                Action = IndexAction.DateTimeFormat,
+                Args = new List<List<JObject>> { new() { JObject.FromObject((DateTimeOperand)new DateTime(2024, 12, 31)) }, new() { JObject.FromObject((StringOperand)"\"yyyy-MM\"") } },
+            }));
         }
 
         [Fact]

@@ -76,14 +76,17 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
         }
 
         [Fact]
-        public async Task QueryTreeGivesEachParentTheChildrenOfThePredicate()
+        public async Task QueryTreeGivesEachParentItsOwnChildren()
         {
             using var context = host.NewContext();
-            var tree = await context.QueryTree<EtlEncodeCategory>(c => c.ParentCode == null, c => c.ParentCode == 101);
+            var tree = await context.QueryTree<EtlEncodeCategory>(c => c.ParentCode == null);
 
             Assert.Equal(new uint[] { 101, 102 }, tree.Select(c => c.Code).OrderBy(c => c));
-            Assert.All(tree, parent => Assert.Equal(101001u, Assert.Single(parent.Children).Code));
-            Assert.Empty(tree[0].Children.Single().Children);
+            Assert.Equal(101001u, Assert.Single(tree.Single(c => c.Code == 101).Children).Code);
+            Assert.Equal(101003u, Assert.Single(tree.Single(c => c.Code == 102).Children).Code);
+            Assert.Empty(tree.Single(c => c.Code == 101).Children.Single().Children);
+            var narrowed = await context.QueryTree<EtlEncodeCategory>(c => c.ParentCode == null, c => c.Code != 101003);
+            Assert.Empty(narrowed.Single(c => c.Code == 102).Children);
         }
 
         [Fact]
@@ -98,6 +101,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Tests
             {
                 using var command = new MySqlCommand("SELECT CURRENT_USER()", connection);
                 Assert.StartsWith("dev@", (string)command.ExecuteScalar());
+                using var cipher = new MySqlCommand("SHOW SESSION STATUS LIKE 'Ssl_cipher'", connection).ExecuteReader();
+                Assert.True(cipher.Read());
+                Assert.NotEmpty(cipher.GetString(1));
             }
 
             Assert.Equal("host为空!", Assert.Throws<Exception>(() => new EtlDataBase { ReadPort = 1, WritePort = 1, Name = "x" }.CreateConnectionStr(EtlConnectionOption.ReadOnly)).Message);

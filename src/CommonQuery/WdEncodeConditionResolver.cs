@@ -32,6 +32,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
             // The constant true clause lets every later group start with AND or OR without
             // checking whether anything came before it.
             sbsql.Append(" WHERE 1 = 1 ");
+            var whereStart = sbsql.Length;
 
             if (analysisCondition.Condition.Where != null && analysisCondition.Condition.Where.Any())
             {
@@ -40,31 +41,31 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 sbsql.Append(ConditionHandle(analysisCondition.Condition.Where, analysisCondition.MainTable.TableName, param, analysisCondition.AllFields, WdConditionOptions.ConditionOption1And));
             }
 
-            // The OR list sits inside one AND ( ... ) group. Its first item gets no prefix, so the
-            // group never starts with a bare OR.
+            // The OR list sits inside one AND ( ... ) group. Its first written item gets no prefix,
+            // so the group never starts with a bare OR; a list whose conditions were all dropped
+            // writes no group.
             if (analysisCondition.Condition.WhereOr != null && analysisCondition.Condition.WhereOr.Any())
             {
-                sbsql.Append(" AND (");
-                sbsql.Append(ConditionHandle(analysisCondition.Condition.WhereOr, analysisCondition.MainTable.TableName, param, analysisCondition.AllFields, WdConditionOptions.ConditionOption2Or));
-                sbsql.Append(" ) ");
+                var whereOr = ConditionHandle(analysisCondition.Condition.WhereOr, analysisCondition.MainTable.TableName, param, analysisCondition.AllFields, WdConditionOptions.ConditionOption2Or);
+                if (whereOr.Length > 0)
+                {
+                    sbsql.Append(" AND (" + whereOr + " ) ");
+                }
             }
 
             if (analysisCondition.Condition.WhereOrArrayAnd != null && analysisCondition.Condition.WhereOrArrayAnd.Any())
             {
-                // The groups are joined to the whole preceding clause with OR and are not wrapped
-                // together with it.
-                sbsql.Append(" OR (");
                 //循环处理OR外面的且 大致格式应该是 OR（1=1 and (namef='10' or namef ='12') and (namef='1')）
-                foreach (var list in analysisCondition.Condition.WhereOrArrayAnd)
+                // Groups whose conditions were all dropped are left out. The rest are joined to
+                // the preceding clause with OR and are not wrapped together with it; with no
+                // clause before them they are joined with AND, as "1 = 1 OR" would pass every row.
+                var groups = analysisCondition.Condition.WhereOrArrayAnd
+                    .Select(list => ConditionHandle(list, analysisCondition.MainTable.TableName, param, analysisCondition.AllFields, WdConditionOptions.ConditionOption2Or))
+                    .Where(group => group.Length > 0).ToList();
+                if (groups.Any())
                 {
-                    // IndexOf finds the first equal element. If the same list instance appears
-                    // twice, the second one also gets no AND prefix.
-                    var num = analysisCondition.Condition.WhereOrArrayAnd.IndexOf(list);
-                    sbsql.Append(" " + (num > 0 ? "AND" : "") + " (");
-                    sbsql.Append(ConditionHandle(list, analysisCondition.MainTable.TableName, param, analysisCondition.AllFields, WdConditionOptions.ConditionOption2Or));
-                    sbsql.Append(" ) ");
+                    sbsql.Append((sbsql.Length > whereStart ? " OR (" : " AND (") + string.Join(" AND ", groups.Select(group => " (" + group + " ) ")) + " ) ");
                 }
-                sbsql.Append(" ) ");
             }
 
             return param;
@@ -98,9 +99,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                         option = "AND";
                         break;
                     case WdConditionOptions.ConditionOption2Or:
-                        // In OR mode the first item has no connector. This uses IndexOf, so a
-                        // repeated item instance would also get none.
-                        option = where.IndexOf(item) == 0 ? "" : "OR";
+                        // In OR mode the first item written has no connector, so a dropped
+                        // first item does not leave the next one starting with OR.
+                        option = sbsql.Length == 0 ? "" : "OR";
                         break;
                 }
 
@@ -195,9 +196,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                     names.Add(name);
                                     param.Add(new MySqlParameter(name, values[i]));
                                 }
-                                // IN with a name list. An empty string still splits into one empty
-                                // element, so the list is never empty on this path.
-                                sbsql.Append(" " + option + " " + joinE + " IN (" + string.Join(",", names) + ") ");
+                                // IN with a name list. An empty list writes IN (NULL), which
+                                // matches no row, as "IN ()" is not valid SQL.
+                                sbsql.Append(" " + option + " " + joinE + " IN (" + string.Join(",", names.DefaultIfEmpty("NULL")) + ") ");
                             }
                             break;
                     }

@@ -59,7 +59,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
 
                 StringBuilder sqlParam = new StringBuilder();
                 //最外层
-                if (queryCondition.GPBField != null && queryCondition.GPBField.Any())
+                if (queryCondition.GPBField != null && allFields.Any(f => queryCondition.GPBField.Contains(f.Encode)))
                 {
                     // When grouping is requested, the inner query yields one row per group, and
                     // this outer COUNT turns that into the number of groups.
@@ -147,13 +147,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 // requires WHERE to come in that order. The returned parameters belong to the text
                 // built here.
                 var sqlParams = WdEncodeConditionResolver.ResolverEncodeQC(analysisConcreteField, sqlParam);
-                if (queryCondition.GPBField != null && queryCondition.GPBField.Any())
+                if (queryCondition.GPBField != null && allFields.Any(f => queryCondition.GPBField.Contains(f.Encode)))
                 {
                     sqlParam.Append(" GROUP BY ");
                     foreach (var code in queryCondition.GPBField)
                     {
-                        // Codes with no matching field are skipped silently. If none match, the
-                        // trailing-comma removal leaves an empty GROUP BY list.
+                        // Codes with no matching field are skipped silently. If none match, no
+                        // GROUP BY is written at all, and the count is not wrapped.
                         var groupField = allFields.FirstOrDefault(f => f.Encode == code);
                         if (groupField != null)
                         {
@@ -282,7 +282,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 }
                 #endregion
                 var sqlParams = WdEncodeConditionResolver.ResolverEncodeQC(analysisConcreteField, sqlParam);
-                if (queryCondition.GPBField != null && queryCondition.GPBField.Any())
+                if (queryCondition.GPBField != null && allFields.Any(f => queryCondition.GPBField.Contains(f.Encode)))
                 {
                     sqlParam.Append(" GROUP BY ");
                     foreach (var gpfid in queryCondition.GPBField)
@@ -419,7 +419,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 }
                 #endregion
                 var sqlParams = WdEncodeConditionResolver.ResolverEncodeQC(analysisConcreteField, sqlParam);
-                if (queryCondition.GPBField != null && queryCondition.GPBField.Any())
+                if (queryCondition.GPBField != null && allFields.Any(f => queryCondition.GPBField.Contains(f.Encode)))
                 {
                     sqlParam.Append(" GROUP BY ");
                     foreach (var gpfid in queryCondition.GPBField)

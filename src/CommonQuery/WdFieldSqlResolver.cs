@@ -33,8 +33,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                     returnFields = new List<EtlJoinField>();
                     foreach (var item in qc.AGGField)
                     {
-                        var fieldArr = item.FieldName.Split(".");
-                        var tbname = fieldArr.Length > 1 ? fieldArr.First() : "";
+                        // Backticks are doubled so a name stays one quoted identifier; a name with
+                        // no table prefix belongs to the main table.
+                        var fieldArr = item.FieldName.Replace("`", "``").Split(".");
+                        var tbname = fieldArr.Length > 1 ? fieldArr.First() : mainTable.TableName;
                         var igname = fieldArr.Last();
                         var gname = $"G{igname}";
                         if (qc.FilterField != null && qc.FilterField.Any() && !qc.FilterField.Contains(gname))
@@ -163,12 +165,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                             var itemArr = item.Split(".");
                             if (itemArr.Length == 2)
                             {
-                                sb.Append($" `{itemArr[0]}`.`{itemArr[1]}` ");
+                                sb.Append($" {QuoteIdentifier(itemArr[0])}.{QuoteIdentifier(itemArr[1])} ");
                             }
                         }
                         else
                         {
-                            sb.Append($" `{item}` ");
+                            sb.Append($" {QuoteIdentifier(item)} ");
                         }
                         if (qc.GPBField.IndexOf(item) < qc.GPBField.Count - 1)
                         {
@@ -403,8 +405,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 {
                     foreach (var item in qc.AGGField)
                     {
-                        var fieldArr = item.FieldName.Split(".");
-                        var tbname = fieldArr.Length > 1 ? fieldArr.First() : "";
+                        // Backticks are doubled so a name stays one quoted identifier; a name with
+                        // no table prefix belongs to the main table.
+                        var fieldArr = item.FieldName.Replace("`", "``").Split(".");
+                        var tbname = fieldArr.Length > 1 ? fieldArr.First() : mainTable.TableName;
                         var igname = fieldArr.Last();
                         var gname = $"G{igname}";
                         string fun = "";
@@ -519,12 +523,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                             var itemArr = item.Split(".");
                             if (itemArr.Length == 2)
                             {
-                                sb.Append($" `{itemArr[0]}`.`{itemArr[1]}` ");
+                                sb.Append($" {QuoteIdentifier(itemArr[0])}.{QuoteIdentifier(itemArr[1])} ");
                             }
                         }
                         else
                         {
-                            sb.Append($" `{item}` ");
+                            sb.Append($" {QuoteIdentifier(item)} ");
                         }
                         if (qc.GPBField.IndexOf(item) < qc.GPBField.Count - 1)
                         {
@@ -894,7 +898,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                                     var p = item.Value as IEnumerable<object> ?? SplitInValues(item.Value.ToString());
                                     var inNames = p.Select((it, i) => $"@bp_{field.FieldName + rnum}_{i}").ToList();
                                     param.AddRange(p.Select((it, i) => new MySqlParameter($"@bp_{field.FieldName + rnum}_{i}", $"{it}")));
-                                    sbsql.Append($" AND `{field.JoinTable.TableName}`.`{field.FieldName}` IN ({string.Join(",", inNames)}) ");
+                                    sbsql.Append($" AND `{field.JoinTable.TableName}`.`{field.FieldName}` IN ({string.Join(",", inNames.DefaultIfEmpty("NULL"))}) ");
                                 }
                                 break;
                         }
@@ -1068,7 +1072,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                         var f = item.Value as IEnumerable<object> ?? SplitInValues(item.Value.ToString());
                         var inNames = f.Select((it, i) => $"{pname}_{i}").ToList();
                         param.AddRange(f.Select((it, i) => new MySqlParameter($"{pname}_{i}", $"{it}")));
-                        sbsql.Append($" {andOr} {column} IN ({string.Join(",", inNames)}) ");
+                        sbsql.Append($" {andOr} {column} IN ({string.Join(",", inNames.DefaultIfEmpty("NULL"))}) ");
                     }
                     break;
             }

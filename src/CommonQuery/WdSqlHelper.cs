@@ -44,7 +44,16 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                     cmd.Parameters.AddRange(param.Params.ToArray());
                 }
 
-                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                try
+                {
+                    return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+                }
+                catch
+                {
+                    // No reader owns the connection yet, so it is closed here.
+                    conn.Dispose();
+                    throw;
+                }
             }
         }
 
@@ -122,7 +131,15 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 cmd.Parameters.AddRange(param.Params.ToArray());
             }
 
-            return cmd.ExecuteReader(CommandBehavior.SingleRow | CommandBehavior.CloseConnection);
+            try
+            {
+                return cmd.ExecuteReader(CommandBehavior.SingleRow | CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                conn.Dispose();
+                throw;
+            }
         }
 
         /// <summary>
@@ -133,7 +150,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
         {
             var connString = $"Server={queryOptions.RO.Host};port={queryOptions.RO.Port};database={param.DbName};uid={queryOptions.RO.UserID};pwd={queryOptions.RO.Password};Treat Tiny As Boolean=false;SslMode=None;Use Affected Rows=true;";
 
-            var conn = new MySqlConnection(connString);
+            using var conn = new MySqlConnection(connString);
             conn.Open();
 
             var cmd = new MySqlCommand(param.Sql, conn);
@@ -142,8 +159,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 cmd.Parameters.AddRange(param.Params.ToArray());
             }
 
-            // Disposing the reader closes the connection through CloseConnection, since conn
-            // itself is never disposed here.
+            // Disposing the reader closes the connection through CloseConnection; conn is
+            // disposed as well, so a query that throws does not leave it open.
             using (var reader = cmd.ExecuteReader(CommandBehavior.SingleRow | CommandBehavior.CloseConnection))
             {
                 if (reader.Read())

@@ -10,7 +10,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.DependencyInjection
     {
         /// <summary>
         /// Registers pooled contexts for a read-write primary and a read-only replica; both share
-        /// the pool size and server version.
+        /// the pool size and server version. Without a version, each server's own is detected.
         /// </summary>
         public static IServiceCollection AddReadWriteSplittingDbContextPool<RWContext, ROContext>(
             this IServiceCollection services,
@@ -25,14 +25,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.DependencyInjection
             services.AddDbContextPool<RWContext>(options =>
                     options.UseMySql(
                         rwConnectionStr,
-                        ServerVersion.Parse($"{version}-{serverType.ToString().ToLower()}"), o => { }),
+                        version == null ? ServerVersion.AutoDetect(rwConnectionStr) : ServerVersion.Parse($"{version}-{serverType.ToString().ToLower()}"), o => { }),
                     poolSize);
             // Registered as its own type so injecting ROContext reaches the replica connection,
             // not the primary.
             services.AddDbContextPool<ROContext>(options =>
                     options.UseMySql(
                         roConnectionStr,
-                        ServerVersion.Parse($"{version}-{serverType.ToString().ToLower()}"), o => { }),
+                        version == null ? ServerVersion.AutoDetect(roConnectionStr) : ServerVersion.Parse($"{version}-{serverType.ToString().ToLower()}"), o => { }),
                     poolSize);
             return services;
         }

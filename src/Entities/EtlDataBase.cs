@@ -76,7 +76,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Entities
             str.Append("AllowPublicKeyRetrieval=True;");
             // Keeps TINYINT columns as numbers instead of booleans.
             str.Append("Treat Tiny As Boolean=false;");
-            str.Append("SslMode=None;");
+            // The connection must be encrypted, as it carries the credentials and the data.
+            str.Append("SslMode=Required;");
             // Makes update counts report rows changed rather than rows matched.
             str.Append("Use Affected Rows=true;");
             return str.ToString();

@@ -125,6 +125,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 else
                                 {
                                     var computeFormulaTemp = computeFormulaAnalysis.FirstOrDefault(it => it.EnCode == encode.Code);
+                                    if (computeFormulaTemp.Item3 == null)
+                                    {
+                                        // A code with no formula, or none with an operand to
+                                        // query, has nothing to compute.
+                                        data[encode.Code] = null;
+                                        continue;
+                                    }
                                     var conditionKeys = computeFormulaTemp.Item3.Pairs.Keys.ToList();
                                     foreach (var key in conditionKeys)
                                     {
@@ -498,13 +505,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                     computeFormula.Pairs.Add(item2.Key, item2.Value);
                                 }
 
-                                var contentCondition22 = actionOperand.Args[0];
+                                var contentCondition22 = actionOperand.Args[1];
                                 var wdComputeFormula222 = ResolveConditionFormula(contentCondition22);
                                 foreach (var item2 in wdComputeFormula222.Pairs)
                                 {
                                     computeFormula.Pairs.Add(item2.Key, item2.Value);
                                 }
-                                computeFormula.Formula.Append($"Math.Round({wdComputeFormulaP0222.Formula}, {wdComputeFormula222.Formula})");
+                                computeFormula.Formula.Append($"({wdComputeFormulaP0222.Formula}).ToString({wdComputeFormula222.Formula})");
                                 break;
                             //统计函数
                             case WdIndexEnums.IndexAction.Average:

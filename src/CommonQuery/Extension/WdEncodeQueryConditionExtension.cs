@@ -291,9 +291,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             var reportDate = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
             if (reportDate != null)
             {
-                // Only a single-value filter converts cleanly. For an IN list, Convert.ToDateTime
-                // receives the list object. With no filter the result is DateTime.MinValue.
-                resultPeriod = Convert.ToDateTime(reportDate.Value);
+                // An IN list gives its first date. With no filter the result is
+                // DateTime.MinValue.
+                resultPeriod = Convert.ToDateTime(reportDate.Value is IEnumerable<object> dates ? dates.FirstOrDefault() : reportDate.Value);
             }
 
             return resultPeriod;
@@ -395,9 +395,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 if (reportDate.State == WdWhereOptions.WhereOption7Isd ||
                     reportDate.State == WdWhereOptions.WhereOption8InConstant)
                 {
-                    // Only an exact List<string> is taken as is. Other lists, such as a JArray
-                    // after deserialization, fall back to splitting their ToString() output.
-                    values = reportDate.Value is List<string> ? (List<string>) reportDate.Value : null;
+                    // Any list, such as a JArray after deserialization, gives its items; only a
+                    // comma string is split.
+                    values = reportDate.Value is IEnumerable<object> list ? list.Select(it => it?.ToString()).ToList() : null;
                     if (values == null)
                     {
                         values = reportDate.Value.ToString().Split(",").Select(it => it.Replace("'", "").Replace("\"", "")).ToList();
@@ -405,13 +405,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 }
                 else
                 {
-                    // A null single value gives a list holding one null. The Select below then
-                    // throws on that null.
+                    // A null single value gives a list holding one null, which is kept.
                     values = new List<string>() {reportDate.Value?.ToString()};
                 }
             }
 
-            List<string> result = values?.Select(it => it.ToString())?.ToList();
+            List<string> result = values?.Select(it => it?.ToString())?.ToList();
             var inFirst = condition.WhereOr?.Where(it => it.Encode == "F91997V" && it.State== WdWhereOptions.WhereOption1Eq).ToList();
             if (result == null)
                 result = new List<string>();
@@ -589,20 +588,19 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
 
             sb.Append(ConditionSql(condition.Where, WdConditionOptions.ConditionOption1And));
 
-            if (condition.WhereOr != null && condition.WhereOr.Any())
+            // A list or group that writes nothing is left out, as an empty ( ) is not valid SQL.
+            var whereOr = ConditionSql(condition.WhereOr, WdConditionOptions.ConditionOption2Or);
+            if (whereOr.Length > 0)
             {
-                sb.Append(" AND (" + ConditionSql(condition.WhereOr, WdConditionOptions.ConditionOption2Or) + " ) ");
+                sb.Append(" AND (" + whereOr + " ) ");
             }
 
-            if (condition.WhereOrArrayAnd != null && condition.WhereOrArrayAnd.Any())
+            var groups = condition.WhereOrArrayAnd?.Select(x => ConditionSql(x, WdConditionOptions.ConditionOption2Or)).Where(x => x.Length > 0).ToList();
+            if (groups != null && groups.Any())
             {
-                // As the resolver writes it: OR ( (a OR b) AND (c) ).
-                sb.Append(" OR (");
-                foreach (var x in condition.WhereOrArrayAnd)
-                {
-                    sb.Append(" " + (condition.WhereOrArrayAnd.IndexOf(x) > 0 ? "AND" : "") + " (" + ConditionSql(x, WdConditionOptions.ConditionOption2Or) + " ) ");
-                }
-                sb.Append(" ) ");
+                // As the resolver writes it: OR ( (a OR b) AND (c) ), or AND ( ... ) when no
+                // clause comes before it, as "1 = 1 OR" would pass every row.
+                sb.Append((sb.Length > " 1 = 1 ".Length ? " OR (" : " AND (") + string.Join(" AND ", groups.Select(x => " (" + x + " ) ")) + " ) ");
             }
 
             return sb.ToString();
@@ -624,10 +622,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             connectBolean = "AND";
                             break;
                         case WdConditionOptions.ConditionOption2Or:
-                            // Under OR the first entry gets no connector, so the bracketed group
-                            // reads "(x OR y)". IndexOf returns the first equal entry, so a later
-                            // duplicate of the first entry also gets no connector.
-                            connectBolean = where.IndexOf(x) == 0 ? "" : "OR" ;
+                            // Under OR the first entry written gets no connector, so the
+                            // bracketed group reads "(x OR y)" even when an entry before it
+                            // wrote nothing.
+                            connectBolean = sb.Length == 0 ? "" : "OR" ;
                             break;
                     }
 
@@ -682,12 +680,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 // Value may be an object list, which becomes one quoted literal
                                 // per element. Otherwise it is a comma string, and each part is
                                 // trimmed of spaces and surrounding quotes, so "'a', b" gives
-                                // 'a','b'. A null Value writes nothing for this filter.
+                                // 'a','b'. A null Value writes nothing for this filter, and an
+                                // empty list writes IN (NULL), which matches no row.
                                 IEnumerable<object> v = x.Value as IEnumerable<object>;
                                 if (v != null)
                                 {
                                     sb.Append($" {connectBolean} {column} IN (" +
-                                              String.Join(",", v.Select(it => $"'{EscapeSqlValue(it)}'")) + ")");
+                                              String.Join(",", v.Select(it => $"'{EscapeSqlValue(it)}'").DefaultIfEmpty("NULL")) + ")");
                                 }
                                 else
                                 {

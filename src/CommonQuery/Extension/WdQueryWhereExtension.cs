@@ -59,16 +59,16 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 // This gives the last day of the shifted month. Only its Year is
                                 // used here, while month and day come from dateValue or
                                 // selectDate. For example, with t of 2023-05-10, Value of
-                                // 2023-03-31 and offset -1, the result is "2022-3-31". A Feb 29
-                                // day then fails to parse in a non-leap year.
+                                // 2023-03-31 and offset -1, the result is "2022-3-31". AddYears
+                                // moves a Feb 29 to Feb 28 in a non-leap year.
                                 DateTime taabeday = tempt.AddDays(1 - tempt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = $"{taabeday.Year}-{dateValue.Month}-{dateValue.Day}";
+                                queryWhere.Value = dateValue.AddYears(taabeday.Year - dateValue.Year).ToString("yyyy-M-d");
                             }
                             else
                             {
                                 DateTime beforetempt = t.AddYears(yearValue);
                                 DateTime beforetaabeday = beforetempt.AddDays(1 - beforetempt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = $"{beforetaabeday.Year}-{selectDate.Value.Month}-{selectDate.Value.Day}";
+                                queryWhere.Value = selectDate.Value.AddYears(beforetaabeday.Year - selectDate.Value.Year).ToString("yyyy-M-d");
                             }
                             selectDate = Convert.ToDateTime(queryWhere.Value);
                             break;
@@ -89,7 +89,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 DateTime beforetaabequarterday = beforeqt.AddDays(1 - beforeqt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
                                 // This keeps the year chosen by earlier items and shifts it only
                                 // by the number of years the quarter offset crossed from t.
-                                queryWhere.Value = $"{selectDate.Value.Year - (t.Year - beforetaabequarterday.Year)}-{beforetaabequarterday.Month}-{beforetaabequarterday.Day}";
+                                queryWhere.Value = beforetaabequarterday.AddYears(selectDate.Value.Year - t.Year).ToString("yyyy-M-d");
                             }
                             selectDate = Convert.ToDateTime(queryWhere.Value);
                             break;
@@ -129,13 +129,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             {
                                 DateTime tempt = t.AddYears(yearValue);
                                 DateTime taabeday = tempt.AddDays(1 - tempt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = $"{taabeday.Year}-{dateValue.Month}-{dateValue.Day}";
+                                queryWhere.Value = dateValue.AddYears(taabeday.Year - dateValue.Year).ToString("yyyy-M-d");
                             }
                             else
                             {
                                 DateTime beforetempt = t.AddYears(yearValue);
                                 DateTime beforetaabeday = beforetempt.AddDays(1 - beforetempt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = $"{beforetaabeday.Year}-{selectDate.Value.Month}-{selectDate.Value.Day}";
+                                queryWhere.Value = selectDate.Value.AddYears(beforetaabeday.Year - selectDate.Value.Year).ToString("yyyy-M-d");
                             }
                             selectDate = Convert.ToDateTime(queryWhere.Value);
                             break;
@@ -151,7 +151,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             {
                                 DateTime beforeqt = t.AddMonths(quarter * 3);
                                 DateTime beforetaabequarterday = beforeqt.AddDays(1 - beforeqt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = $"{selectDate.Value.Year - (t.Year - beforetaabequarterday.Year)}-{beforetaabequarterday.Month}-{beforetaabequarterday.Day}";
+                                queryWhere.Value = beforetaabequarterday.AddYears(selectDate.Value.Year - t.Year).ToString("yyyy-M-d");
                             }
                             selectDate = Convert.ToDateTime(queryWhere.Value);
                             break;

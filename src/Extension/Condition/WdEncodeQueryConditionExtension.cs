@@ -248,7 +248,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             var wd = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
             if (wd != null)
             {
-                dt = Convert.ToDateTime(wd.Value);
+                dt = Convert.ToDateTime(wd.Value is IEnumerable<object> dates ? dates.FirstOrDefault() : wd.Value);
             }
             return dt;
         }
@@ -333,7 +333,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             {
                 if (wd.State == WdWhereOptions.WhereOption7Isd || wd.State == WdWhereOptions.WhereOption8InConstant)
                 {
-                    items = (wd.Value as List<string>);
+                    items = (wd.Value as IEnumerable<object>)?.Select(it => it?.ToString()).ToList();
                     if (items == null)
                     {
                         items = wd.Value.ToString().Split(",").Select(it => it.Replace("'", "").Replace("\"", "")).ToList();
@@ -345,7 +345,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                 }
             }
 
-            var result = items?.Select(it => it.ToString()).ToList();
+            var result = items?.Select(it => it?.ToString()).ToList();
             var orc = condition.WhereOr?.Where(it => it.Encode == "F91998V" && it.State == WdWhereOptions.WhereOption1Eq).ToList();
             result ??= new List<string>();
             if (orc != null && orc.Any())
@@ -464,19 +464,16 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             //& 组 AND
             stringBuilder.Append(ConditionSql(condition.Where, WdConditionOptions.ConditionOption1And));
             //| 组 OR
-            if (condition.WhereOr != null && condition.WhereOr.Any())
+            var whereOr = ConditionSql(condition.WhereOr, WdConditionOptions.ConditionOption2Or);
+            if (whereOr.Length > 0)
             {
-                stringBuilder.Append(" AND (" + ConditionSql(condition.WhereOr, WdConditionOptions.ConditionOption2Or) + " ) ");
+                stringBuilder.Append(" AND (" + whereOr + " ) ");
             }
             //| 单条之间用 OR，组之间 AND
-            if (condition.WhereOrArrayAnd != null && condition.WhereOrArrayAnd.Any())
+            var groups = condition.WhereOrArrayAnd?.Select(item => ConditionSql(item, WdConditionOptions.ConditionOption2Or)).Where(item => item.Length > 0).ToList();
+            if (groups != null && groups.Any())
             {
-                stringBuilder.Append(" OR (");
-                foreach (var item in condition.WhereOrArrayAnd)
-                {
-                    stringBuilder.Append(" " + (condition.WhereOrArrayAnd.IndexOf(item) > 0 ? "AND" : "") + " (" + ConditionSql(item, WdConditionOptions.ConditionOption2Or) + " ) ");
-                }
-                stringBuilder.Append(" ) ");
+                stringBuilder.Append((stringBuilder.Length > " 1 = 1 ".Length ? " OR (" : " AND (") + string.Join(" AND ", groups.Select(item => " (" + item + " ) ")) + " ) ");
             }
             return stringBuilder.ToString();
         }
@@ -494,7 +491,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                             opera = "AND";
                             break;
                         case WdConditionOptions.ConditionOption2Or:
-                            opera = where.IndexOf(item) == 0 ? "" : "OR";
+                            opera = strEval.Length == 0 ? "" : "OR";
                             break;
                         default:
                             break;
@@ -549,7 +546,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 var inValues = item.Value as IEnumerable<object>;
                                 if (inValues != null)
                                 {
-                                    strEval.Append(" " + opera + " " + item.Encode + " IN (" + string.Join(",", inValues.Select(it => string.Format("'{0}'", EscapeSqlValue(it)))) + ")");
+                                    strEval.Append(" " + opera + " " + item.Encode + " IN (" + string.Join(",", inValues.Select(it => string.Format("'{0}'", EscapeSqlValue(it))).DefaultIfEmpty("NULL")) + ")");
                                 }
                                 else
                                 {

@@ -56,8 +56,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 aa = aa.AddMonths(1);
                                 date = aa.AddDays(-1);
                                 // Only the year comes from the shifted date; month and day come
-                                // from the starting Value or the clock.
-                                queryWhere.Value = string.Format("{0:yyyy}-{1:MM}-{2:dd}", date, year, year);
+                                // from the starting Value or the clock, a Feb 29 becoming Feb 28
+                                // in a non-leap year.
+                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", year.AddYears(date.Year - year.Year));
                             }
                             else
                             {
@@ -67,7 +68,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 date = aa.AddDays(-1);
                                 // After an earlier rule, month and day come from the date that
                                 // earlier rule produced, so the order of rules matters.
-                                queryWhere.Value = string.Format("{0:yyyy}-{1:MM}-{2:dd}", date, firstDate.Value, firstDate.Value);
+                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", firstDate.Value.AddYears(date.Year - firstDate.Value.Year));
                             }
                             // Each result is parsed back and kept as the base for the next rule.
                             firstDate = Convert.ToDateTime(queryWhere.Value);
@@ -93,8 +94,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 date = aa.AddDays(-1);
                                 // Keeps the year gap between t and the shifted date and applies it
                                 // to the earlier result's year; month and day are the shifted
-                                // month end.
-                                queryWhere.Value = string.Format("{0}-{1:MM}-{2:dd}", firstDate.Value.Year - (t.Year - date.Year), date, date);
+                                // month end, a Feb 29 becoming Feb 28 in a non-leap year.
+                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", date.AddYears(firstDate.Value.Year - t.Year));
                             }
                             firstDate = Convert.ToDateTime(queryWhere.Value);
                             break;
@@ -138,7 +139,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 var aa = date.AddDays(1 - date.Day);
                                 aa = aa.AddMonths(1);
                                 date = aa.AddDays(-1);
-                                queryWhere.Value = string.Format("{0:yyyy}-{1:MM}-{2:dd}", date, year, year);
+                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", year.AddYears(date.Year - year.Year));
                             }
                             else
                             {
@@ -146,7 +147,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 var aa = date.AddDays(1 - date.Day);
                                 aa = aa.AddMonths(1);
                                 date = aa.AddDays(-1);
-                                queryWhere.Value = string.Format("{0:yyyy}-{1:MM}-{2:dd}", date, firstDate.Value, firstDate.Value);
+                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", firstDate.Value.AddYears(date.Year - firstDate.Value.Year));
                             }
                             firstDate = Convert.ToDateTime(queryWhere.Value);
                             break;
@@ -167,7 +168,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 var aa = date.AddDays(1 - date.Day);
                                 aa = aa.AddMonths(1);
                                 date = aa.AddDays(-1);
-                                queryWhere.Value = string.Format("{0}-{1:MM}-{2:dd}", firstDate.Value.Year - (t.Year - date.Year), date, date);
+                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", date.AddYears(firstDate.Value.Year - t.Year));
                             }
                             firstDate = Convert.ToDateTime(queryWhere.Value);
                             break;

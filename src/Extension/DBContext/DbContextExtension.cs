@@ -35,10 +35,15 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.DBContext
                     // Matched case-insensitively, so "Children" or "CHILDREN" also qualify.
                     if (prop.Name.ToLower() == "children")
                     {
-                        // The children query is not tied to this parent; every parent gets the
-                        // rows from childrenPredicate, and a null childrenPredicate loads the whole
-                        // set. Those rows get empty children, so the query ends at two levels.
-                        var children = await QueryTree(etlROContext, childrenPredicate, _ => false);
+                        // The children are the rows whose foreign key, as the model maps this
+                        // navigation, holds this parent's key, narrowed by childrenPredicate. Each
+                        // child loads its own children the same way, so the query ends at leaves.
+                        var foreignKey = etlROContext.Model.FindEntityType(t).FindNavigation(prop.Name).ForeignKey;
+                        var child = Expression.Parameter(typeof(TEntity));
+                        Expression ofParent = Expression.Equal(Expression.Property(child, foreignKey.Properties[0].PropertyInfo),
+                            Expression.Constant(foreignKey.PrincipalKey.Properties[0].PropertyInfo.GetValue(item), foreignKey.Properties[0].ClrType));
+                        var children = await QueryTree(etlROContext, Expression.Lambda<Func<TEntity, bool>>(
+                            childrenPredicate == null ? ofParent : Expression.AndAlso(Expression.Invoke(childrenPredicate, child), ofParent), child));
                         // The property type must accept List<TEntity>, or SetValue throws.
                         prop.SetValue(item, children);
                     }

@@ -1,3 +1,4 @@
+using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.WdIndexEnums;
 using System;
 
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.Algorithm
@@ -11,7 +12,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.Algorithm
         /// <summary>
         /// Lets a DateTime? be passed wherever a DateTimeOperand is expected.
         /// </summary>
-        public static implicit operator DateTimeOperand(DateTime? value) => new DateTimeOperand { _value = value };
+        public static implicit operator DateTimeOperand(DateTime? value) => new DateTimeOperand { _value = value, OperandType = AlgorithmOperandType.DateTime };
         /// <summary>
         /// Throws NullReferenceException on a null operand.
         /// </summary>

@@ -1,3 +1,5 @@
+using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.WdIndexEnums;
+
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.Algorithm
 {
     public class NumberOperand : BaseOperand
@@ -9,7 +11,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.Algorithm
         /// <summary>
         /// Wraps a plain double in a NumberOperand, for example 2.5.
         /// </summary>
-        public static implicit operator NumberOperand(double value) => new NumberOperand { _value = value };
+        public static implicit operator NumberOperand(double value) => new NumberOperand { _value = value, OperandType = AlgorithmOperandType.Number };
         /// <summary>
         /// Throws NullReferenceException on a null operand.
         /// </summary>

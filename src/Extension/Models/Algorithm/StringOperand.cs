@@ -1,3 +1,5 @@
+using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.WdIndexEnums;
+
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.Algorithm
 {
     public class StringOperand : BaseOperand
@@ -8,7 +10,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.Algorithm
         /// <summary>
         /// A null string still yields a non-null operand holding null.
         /// </summary>
-        public static implicit operator StringOperand(string value) => new StringOperand { _value = value };
+        public static implicit operator StringOperand(string value) => new StringOperand { _value = value, OperandType = AlgorithmOperandType.String };
         /// <summary>
         /// Throws NullReferenceException on a null operand.
         /// </summary>
