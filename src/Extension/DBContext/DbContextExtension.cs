@@ -37,7 +37,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.DBContext
                     {
                         // The children are the rows whose foreign key, as the model maps this
                         // navigation, holds this parent's key, narrowed by childrenPredicate. Each
-                        // child loads its own children the same way, so the query ends at leaves.
+                        // child then loads all of its own children, so the query ends at leaves.
                         var foreignKey = etlROContext.Model.FindEntityType(t).FindNavigation(prop.Name).ForeignKey;
                         var child = Expression.Parameter(typeof(TEntity));
                         Expression ofParent = Expression.Equal(Expression.Property(child, foreignKey.Properties[0].PropertyInfo),
