@@ -412,7 +412,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 };
             foreach (var index in Enumerable.Range(0, contentConditions.Count))
             {
-                var temp = WdRand.RandNum();
+                var paramSuffix = WdRand.RandNum();
                 JObject item = contentConditions[index];
                 var dynamicItem = item.ToObject<BaseOperand>();
                 if (dynamicItem == null)
@@ -424,7 +424,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     case WdIndexEnums.AlgorithmOperandType.Empty:
                         continue;
                     case WdIndexEnums.AlgorithmOperandType.Index:
-                        var paramIndex = $"p_index_{temp}";
+                        var paramIndex = $"p_index_{paramSuffix}";
                         var operand = item.ToObject<WdEncodeQueryCondition>();
                         operand.Psize = 1;
                         operand.Current = 0;
@@ -436,7 +436,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                         computeFormula.Formula.Append(stringOperand.Value);
                         break;
                     case WdIndexEnums.AlgorithmOperandType.Number:
-                        var numberName = $"p_number_{temp}";
+                        var numberName = $"p_number_{paramSuffix}";
                         var numberOperand = item.ToObject<NumberOperand>();
                         if (numberOperand.Value == 0)
                         {
@@ -447,8 +447,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                         computeFormula.Pairs[numberName] = numberOperand.Value;
                         break;
                     case WdIndexEnums.AlgorithmOperandType.DateTime:
-                        var dateTimeName = $"p_datetime_{temp}";
-                        var dateTimeOperand = item.ToObject<DateTimeOperand>(); ;
+                        var dateTimeName = $"p_datetime_{paramSuffix}";
+                        var dateTimeOperand = item.ToObject<DateTimeOperand>();
                         if (dateTimeOperand.Value == null)
                         {
                             dateTimeOperand.Value = Convert.ToDateTime(item.Value<object>("Value"));
@@ -465,32 +465,32 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 {
                                     throw new Exception("【保留小数位】函数参数不正确，请检查参数设置！");
                                 }
-                                var contentCondition = actionOperand.Args[0];
-                                WdComputeFormula wdComputeFormulaP0 = ResolveConditionFormula(contentCondition);
-                                foreach (var item2 in wdComputeFormulaP0.Pairs)
+                                var valueCondition = actionOperand.Args[0];
+                                WdComputeFormula valueFormula = ResolveConditionFormula(valueCondition);
+                                foreach (var pair in valueFormula.Pairs)
                                 {
-                                    computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                    computeFormula.Pairs.Add(pair.Key, pair.Value);
                                 }
 
-                                var contentCondition2 = actionOperand.Args[1];
-                                var wdComputeFormula = ResolveConditionFormula(contentCondition2);
-                                foreach (var item2 in wdComputeFormula.Pairs)
+                                var placesCondition = actionOperand.Args[1];
+                                var placesFormula = ResolveConditionFormula(placesCondition);
+                                foreach (var pair in placesFormula.Pairs)
                                 {
-                                    computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                    computeFormula.Pairs.Add(pair.Key, pair.Value);
                                 }
-                                computeFormula.Formula.Append($"Math.Round({wdComputeFormulaP0.Formula}, Convert.ToInt32({wdComputeFormula.Formula}))");
+                                computeFormula.Formula.Append($"Math.Round({valueFormula.Formula}, Convert.ToInt32({placesFormula.Formula}))");
                                 break;
                             case WdIndexEnums.IndexAction.Abs:
                                 if (actionOperand.Args == null || actionOperand.Args.Count == 0)
                                 {
                                     throw new Exception("【绝对值】函数参数不正确，请检查参数设置！");
                                 }
-                                var contentConditionAbs = actionOperand.Args[0];
-                                WdComputeFormula wdComputeFormulaAbs = ResolveConditionFormula(contentConditionAbs);
-                                computeFormula.Formula.Append($"Math.Abs({wdComputeFormulaAbs.Formula})");
-                                foreach (var item2 in wdComputeFormulaAbs.Pairs)
+                                var absCondition = actionOperand.Args[0];
+                                WdComputeFormula absFormula = ResolveConditionFormula(absCondition);
+                                computeFormula.Formula.Append($"Math.Abs({absFormula.Formula})");
+                                foreach (var pair in absFormula.Pairs)
                                 {
-                                    computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                    computeFormula.Pairs.Add(pair.Key, pair.Value);
                                 }
                                 break;
                             case WdIndexEnums.IndexAction.DateTimeFormat:
@@ -498,20 +498,20 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 {
                                     throw new Exception("【日期格式化】函数参数不正确，请检查参数设置！");
                                 }
-                                var contentCondition222 = actionOperand.Args[0];
-                                WdComputeFormula wdComputeFormulaP0222 = ResolveConditionFormula(contentCondition222);
-                                foreach (var item2 in wdComputeFormulaP0222.Pairs)
+                                var dateCondition = actionOperand.Args[0];
+                                WdComputeFormula dateFormula = ResolveConditionFormula(dateCondition);
+                                foreach (var pair in dateFormula.Pairs)
                                 {
-                                    computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                    computeFormula.Pairs.Add(pair.Key, pair.Value);
                                 }
 
-                                var contentCondition22 = actionOperand.Args[1];
-                                var wdComputeFormula222 = ResolveConditionFormula(contentCondition22);
-                                foreach (var item2 in wdComputeFormula222.Pairs)
+                                var formatCondition = actionOperand.Args[1];
+                                var formatFormula = ResolveConditionFormula(formatCondition);
+                                foreach (var pair in formatFormula.Pairs)
                                 {
-                                    computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                    computeFormula.Pairs.Add(pair.Key, pair.Value);
                                 }
-                                computeFormula.Formula.Append($"({wdComputeFormulaP0222.Formula}).ToString({wdComputeFormula222.Formula})");
+                                computeFormula.Formula.Append($"({dateFormula.Formula}).ToString({formatFormula.Formula})");
                                 break;
                             //统计函数
                             case WdIndexEnums.IndexAction.Average:
@@ -522,15 +522,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 if (actionOperand.Args.Count > 0)
                                 {
                                     var formulaCondition = new StringBuilder();
-                                    foreach (var formulaParamIndex in actionOperand.Args)
+                                    foreach (var argument in actionOperand.Args)
                                     {
-                                        var param = formulaParamIndex;
-                                        WdComputeFormula wdComputeFormulaTemp = ResolveConditionFormula(param);
-                                        formulaCondition.Append(wdComputeFormulaTemp.Formula);
+                                        WdComputeFormula argumentFormula = ResolveConditionFormula(argument);
+                                        formulaCondition.Append(argumentFormula.Formula);
                                         formulaCondition.Append(",");
-                                        foreach (var item2 in wdComputeFormulaTemp.Pairs)
+                                        foreach (var pair in argumentFormula.Pairs)
                                         {
-                                            computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                            computeFormula.Pairs.Add(pair.Key, pair.Value);
                                         }
                                     }
                                     var formulaText = formulaCondition.ToString().TrimEnd(',');
@@ -545,15 +544,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 if (actionOperand.Args.Count > 0)
                                 {
                                     var formulaCondition = new StringBuilder();
-                                    foreach (var formulaParamIndex in actionOperand.Args)
+                                    foreach (var argument in actionOperand.Args)
                                     {
-                                        var param = formulaParamIndex;
-                                        WdComputeFormula wdComputeFormulaTemp = ResolveConditionFormula(param);
-                                        formulaCondition.Append(wdComputeFormulaTemp.Formula);
+                                        WdComputeFormula argumentFormula = ResolveConditionFormula(argument);
+                                        formulaCondition.Append(argumentFormula.Formula);
                                         formulaCondition.Append(",");
-                                        foreach (var item2 in wdComputeFormulaTemp.Pairs)
+                                        foreach (var pair in argumentFormula.Pairs)
                                         {
-                                            computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                            computeFormula.Pairs.Add(pair.Key, pair.Value);
                                         }
                                     }
                                     var formulaText = formulaCondition.ToString().TrimEnd(',');
@@ -568,15 +566,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 if (actionOperand.Args.Count > 0)
                                 {
                                     var formulaCondition = new StringBuilder();
-                                    foreach (var formulaParamIndex in actionOperand.Args)
+                                    foreach (var argument in actionOperand.Args)
                                     {
-                                        var param = formulaParamIndex;
-                                        WdComputeFormula wdComputeFormulaTemp = ResolveConditionFormula(param);
-                                        formulaCondition.Append(wdComputeFormulaTemp.Formula);
+                                        WdComputeFormula argumentFormula = ResolveConditionFormula(argument);
+                                        formulaCondition.Append(argumentFormula.Formula);
                                         formulaCondition.Append(",");
-                                        foreach (var item2 in wdComputeFormulaTemp.Pairs)
+                                        foreach (var pair in argumentFormula.Pairs)
                                         {
-                                            computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                            computeFormula.Pairs.Add(pair.Key, pair.Value);
                                         }
                                     }
                                     var formulaText = formulaCondition.ToString().TrimEnd(',');
@@ -591,15 +588,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 if (actionOperand.Args.Count > 0)
                                 {
                                     var formulaCondition = new StringBuilder();
-                                    foreach (var formulaParamIndex in actionOperand.Args)
+                                    foreach (var argument in actionOperand.Args)
                                     {
-                                        var param = formulaParamIndex;
-                                        WdComputeFormula wdComputeFormulaTemp = ResolveConditionFormula(param);
-                                        formulaCondition.Append(wdComputeFormulaTemp.Formula);
+                                        WdComputeFormula argumentFormula = ResolveConditionFormula(argument);
+                                        formulaCondition.Append(argumentFormula.Formula);
                                         formulaCondition.Append(",");
-                                        foreach (var item2 in wdComputeFormulaTemp.Pairs)
+                                        foreach (var pair in argumentFormula.Pairs)
                                         {
-                                            computeFormula.Pairs.Add(item2.Key, item2.Value);
+                                            computeFormula.Pairs.Add(pair.Key, pair.Value);
                                         }
                                     }
                                     var formulaText = formulaCondition.ToString().TrimEnd(',');
