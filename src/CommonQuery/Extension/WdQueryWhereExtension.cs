@@ -55,20 +55,20 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             int yearValue = Convert.ToInt32(item.Value);
                             if (!selectDate.HasValue)
                             {
-                                DateTime tempt = t.AddYears(yearValue);
+                                DateTime shifted = t.AddYears(yearValue);
                                 // This gives the last day of the shifted month. Only its Year is
                                 // used here, while month and day come from dateValue or
                                 // selectDate. For example, with t of 2023-05-10, Value of
                                 // 2023-03-31 and offset -1, the result is "2022-3-31". AddYears
                                 // moves a Feb 29 to Feb 28 in a non-leap year.
-                                DateTime taabeday = tempt.AddDays(1 - tempt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = dateValue.AddYears(taabeday.Year - dateValue.Year).ToString("yyyy-M-d");
+                                DateTime monthEnd = shifted.AddDays(1 - shifted.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
+                                queryWhere.Value = dateValue.AddYears(monthEnd.Year - dateValue.Year).ToString("yyyy-M-d");
                             }
                             else
                             {
-                                DateTime beforetempt = t.AddYears(yearValue);
-                                DateTime beforetaabeday = beforetempt.AddDays(1 - beforetempt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = selectDate.Value.AddYears(beforetaabeday.Year - selectDate.Value.Year).ToString("yyyy-M-d");
+                                DateTime shifted = t.AddYears(yearValue);
+                                DateTime monthEnd = shifted.AddDays(1 - shifted.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
+                                queryWhere.Value = selectDate.Value.AddYears(monthEnd.Year - selectDate.Value.Year).ToString("yyyy-M-d");
                             }
                             selectDate = Convert.ToDateTime(queryWhere.Value);
                             break;
@@ -79,17 +79,17 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                 // The quarter offset moves t by three months per unit and takes
                                 // that month's last day. For example, t of 2023-05-10 with an
                                 // offset of -1 gives "2023-2-28".
-                                DateTime qt = t.AddMonths(quarter * 3);
-                                DateTime taabequarterday = qt.AddDays(1 - qt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = $"{taabequarterday.Year}-{taabequarterday.Month}-{taabequarterday.Day}";
+                                DateTime shifted = t.AddMonths(quarter * 3);
+                                DateTime monthEnd = shifted.AddDays(1 - shifted.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
+                                queryWhere.Value = $"{monthEnd.Year}-{monthEnd.Month}-{monthEnd.Day}";
                             }
                             else
                             {
-                                DateTime beforeqt = t.AddMonths(quarter * 3);
-                                DateTime beforetaabequarterday = beforeqt.AddDays(1 - beforeqt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
+                                DateTime shifted = t.AddMonths(quarter * 3);
+                                DateTime monthEnd = shifted.AddDays(1 - shifted.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
                                 // This keeps the year chosen by earlier items and shifts it only
                                 // by the number of years the quarter offset crossed from t.
-                                queryWhere.Value = beforetaabequarterday.AddYears(selectDate.Value.Year - t.Year).ToString("yyyy-M-d");
+                                queryWhere.Value = monthEnd.AddYears(selectDate.Value.Year - t.Year).ToString("yyyy-M-d");
                             }
                             selectDate = Convert.ToDateTime(queryWhere.Value);
                             break;
@@ -127,15 +127,15 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             int yearValue = Convert.ToInt32(item.Value);
                             if (!selectDate.HasValue)
                             {
-                                DateTime tempt = t.AddYears(yearValue);
-                                DateTime taabeday = tempt.AddDays(1 - tempt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = dateValue.AddYears(taabeday.Year - dateValue.Year).ToString("yyyy-M-d");
+                                DateTime shifted = t.AddYears(yearValue);
+                                DateTime monthEnd = shifted.AddDays(1 - shifted.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
+                                queryWhere.Value = dateValue.AddYears(monthEnd.Year - dateValue.Year).ToString("yyyy-M-d");
                             }
                             else
                             {
-                                DateTime beforetempt = t.AddYears(yearValue);
-                                DateTime beforetaabeday = beforetempt.AddDays(1 - beforetempt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = selectDate.Value.AddYears(beforetaabeday.Year - selectDate.Value.Year).ToString("yyyy-M-d");
+                                DateTime shifted = t.AddYears(yearValue);
+                                DateTime monthEnd = shifted.AddDays(1 - shifted.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
+                                queryWhere.Value = selectDate.Value.AddYears(monthEnd.Year - selectDate.Value.Year).ToString("yyyy-M-d");
                             }
                             selectDate = Convert.ToDateTime(queryWhere.Value);
                             break;
@@ -143,15 +143,15 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             int quarter = Convert.ToInt32(item.Value);
                             if (!selectDate.HasValue)
                             {
-                                DateTime qt = t.AddMonths(quarter * 3);
-                                DateTime taabequarterday = qt.AddDays(1 - qt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = $"{taabequarterday.Year}-{taabequarterday.Month}-{taabequarterday.Day}";
+                                DateTime shifted = t.AddMonths(quarter * 3);
+                                DateTime monthEnd = shifted.AddDays(1 - shifted.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
+                                queryWhere.Value = $"{monthEnd.Year}-{monthEnd.Month}-{monthEnd.Day}";
                             }
                             else
                             {
-                                DateTime beforeqt = t.AddMonths(quarter * 3);
-                                DateTime beforetaabequarterday = beforeqt.AddDays(1 - beforeqt.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
-                                queryWhere.Value = beforetaabequarterday.AddYears(selectDate.Value.Year - t.Year).ToString("yyyy-M-d");
+                                DateTime shifted = t.AddMonths(quarter * 3);
+                                DateTime monthEnd = shifted.AddDays(1 - shifted.Day).AddMonths(1).AddDays(-1);//获取目标月末尾日期
+                                queryWhere.Value = monthEnd.AddYears(selectDate.Value.Year - t.Year).ToString("yyyy-M-d");
                             }
                             selectDate = Convert.ToDateTime(queryWhere.Value);
                             break;

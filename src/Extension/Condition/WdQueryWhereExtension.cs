@@ -29,7 +29,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                 DateTime? firstDate = null;
                 // An empty or null Value falls back to the current clock time, not to t; a
                 // non-empty Value must parse as a date or Convert throws.
-                var year = queryWhere.Value is null || queryWhere.Value.ToString().Length == 0 ? DateTime.Now : Convert.ToDateTime(queryWhere.Value);
+                var dateValue = queryWhere.Value is null || queryWhere.Value.ToString().Length == 0 ? DateTime.Now : Convert.ToDateTime(queryWhere.Value);
                 foreach (var item in queryWhere.Eval)
                 {
                     // Rules with no offset are skipped, except the year-only rule, which needs no
@@ -52,20 +52,20 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 // Example: t = 2021-02-10 with offset -1 gives 2020-02-01, then
                                 // 2020-03-01, then 2020-02-29.
                                 var date = t.AddYears(yValue);
-                                var aa = date.AddDays(1 - date.Day);
-                                aa = aa.AddMonths(1);
-                                date = aa.AddDays(-1);
+                                var firstOfMonth = date.AddDays(1 - date.Day);
+                                firstOfMonth = firstOfMonth.AddMonths(1);
+                                date = firstOfMonth.AddDays(-1);
                                 // Only the year comes from the shifted date; month and day come
                                 // from the starting Value or the clock, a Feb 29 becoming Feb 28
                                 // in a non-leap year.
-                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", year.AddYears(date.Year - year.Year));
+                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", dateValue.AddYears(date.Year - dateValue.Year));
                             }
                             else
                             {
                                 var date = t.AddYears(yValue);
-                                var aa = date.AddDays(1 - date.Day);
-                                aa = aa.AddMonths(1);
-                                date = aa.AddDays(-1);
+                                var firstOfMonth = date.AddDays(1 - date.Day);
+                                firstOfMonth = firstOfMonth.AddMonths(1);
+                                date = firstOfMonth.AddDays(-1);
                                 // After an earlier rule, month and day come from the date that
                                 // earlier rule produced, so the order of rules matters.
                                 queryWhere.Value = string.Format("{0:yyyy-MM-dd}", firstDate.Value.AddYears(date.Year - firstDate.Value.Year));
@@ -81,17 +81,17 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                                 // Moves three months per quarter step, then snaps to month end.
                                 // Example: t = 2021-05-15 with offset -1 gives 2021-02-28.
                                 var date = t.AddMonths(qValue * 3);
-                                var aa = date.AddDays(1 - date.Day);
-                                aa = aa.AddMonths(1);
-                                date = aa.AddDays(-1);
+                                var firstOfMonth = date.AddDays(1 - date.Day);
+                                firstOfMonth = firstOfMonth.AddMonths(1);
+                                date = firstOfMonth.AddDays(-1);
                                 queryWhere.Value = string.Format("{0:yyyy}-{1:MM}-{2:dd}", date, date, date);
                             }
                             else
                             {
                                 var date = t.AddMonths(qValue * 3);
-                                var aa = date.AddDays(1 - date.Day);
-                                aa = aa.AddMonths(1);
-                                date = aa.AddDays(-1);
+                                var firstOfMonth = date.AddDays(1 - date.Day);
+                                firstOfMonth = firstOfMonth.AddMonths(1);
+                                date = firstOfMonth.AddDays(-1);
                                 // Keeps the year gap between t and the shifted date and applies it
                                 // to the earlier result's year; month and day are the shifted
                                 // month end, a Feb 29 becoming Feb 28 in a non-leap year.
@@ -101,7 +101,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                             break;
                         case WdEvalOptions.EvalOption3OnlyNeedYear:
                             // Gives a four-digit year string, taken from Value or from the clock.
-                            queryWhere.Value = string.Format("{0:yyyy}", year);
+                            queryWhere.Value = string.Format("{0:yyyy}", dateValue);
                             break;
                         default:
                             break;
@@ -119,7 +119,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             if (queryWhere.Eval != null && queryWhere.Eval.Any())
             {
                 DateTime? firstDate = null;
-                var year = queryWhere.Value is null || queryWhere.Value.ToString().Length == 0 ? DateTime.Now : Convert.ToDateTime(queryWhere.Value);
+                var dateValue = queryWhere.Value is null || queryWhere.Value.ToString().Length == 0 ? DateTime.Now : Convert.ToDateTime(queryWhere.Value);
                 foreach (var item in queryWhere.Eval)
                 {
                     if (item.Value is null || item.Value.ToString().Length == 0)
@@ -136,17 +136,17 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                             if (!firstDate.HasValue)
                             {
                                 var date = t.AddYears(yValue);
-                                var aa = date.AddDays(1 - date.Day);
-                                aa = aa.AddMonths(1);
-                                date = aa.AddDays(-1);
-                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", year.AddYears(date.Year - year.Year));
+                                var firstOfMonth = date.AddDays(1 - date.Day);
+                                firstOfMonth = firstOfMonth.AddMonths(1);
+                                date = firstOfMonth.AddDays(-1);
+                                queryWhere.Value = string.Format("{0:yyyy-MM-dd}", dateValue.AddYears(date.Year - dateValue.Year));
                             }
                             else
                             {
                                 var date = t.AddYears(yValue);
-                                var aa = date.AddDays(1 - date.Day);
-                                aa = aa.AddMonths(1);
-                                date = aa.AddDays(-1);
+                                var firstOfMonth = date.AddDays(1 - date.Day);
+                                firstOfMonth = firstOfMonth.AddMonths(1);
+                                date = firstOfMonth.AddDays(-1);
                                 queryWhere.Value = string.Format("{0:yyyy-MM-dd}", firstDate.Value.AddYears(date.Year - firstDate.Value.Year));
                             }
                             firstDate = Convert.ToDateTime(queryWhere.Value);
@@ -157,23 +157,23 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                             if (!firstDate.HasValue)
                             {
                                 var date = t.AddMonths(qValue * 3);
-                                var aa = date.AddDays(1 - date.Day);
-                                aa = aa.AddMonths(1);
-                                date = aa.AddDays(-1);
+                                var firstOfMonth = date.AddDays(1 - date.Day);
+                                firstOfMonth = firstOfMonth.AddMonths(1);
+                                date = firstOfMonth.AddDays(-1);
                                 queryWhere.Value = string.Format("{0:yyyy}-{1:MM}-{2:dd}", date, date, date);
                             }
                             else
                             {
                                 var date = t.AddMonths(qValue * 3);
-                                var aa = date.AddDays(1 - date.Day);
-                                aa = aa.AddMonths(1);
-                                date = aa.AddDays(-1);
+                                var firstOfMonth = date.AddDays(1 - date.Day);
+                                firstOfMonth = firstOfMonth.AddMonths(1);
+                                date = firstOfMonth.AddDays(-1);
                                 queryWhere.Value = string.Format("{0:yyyy-MM-dd}", date.AddYears(firstDate.Value.Year - t.Year));
                             }
                             firstDate = Convert.ToDateTime(queryWhere.Value);
                             break;
                         case WdEvalOptions.EvalOption3OnlyNeedYear:
-                            queryWhere.Value = string.Format("{0:yyyy}", year);
+                            queryWhere.Value = string.Format("{0:yyyy}", dateValue);
                             break;
                         default:
                             break;
