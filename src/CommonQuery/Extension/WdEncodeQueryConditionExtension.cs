@@ -307,10 +307,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static string GetStockCode(this WdEncodeQueryCondition condition)
         {
             string resultStock = null;
-            var reportDate = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
-            if (reportDate != null)
+            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            if (stockWhere != null)
             {
-                resultStock = reportDate.Value.ToString();
+                resultStock = stockWhere.Value.ToString();
             }
 
             return resultStock;
@@ -325,10 +325,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static string GetQuerySingleMergeType(this WdEncodeQueryCondition condition)
         {
             string result = null;
-            var reportDate = condition.Where.FirstOrDefault(it => it.Encode == "F91997V");
-            if (reportDate != null)
+            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91997V");
+            if (mergeTypeWhere != null)
             {
-                result = reportDate.Value.ToString();
+                result = mergeTypeWhere.Value.ToString();
             }
 
             return result;
@@ -342,26 +342,26 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static List<string> GetStockCodes(this WdEncodeQueryCondition condition)
         {
             IEnumerable<object> values = null;
-            var reportDate = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
 
-            if (reportDate != null)
+            if (stockWhere != null)
             {
                 // For IN and find_in_set filters, Value may be a real list, for example after a
                 // JSON round trip, or a comma-separated string. Quotes are stripped from the
                 // string form, so "'a','b'" yields a and b.
-                if (reportDate.State == WdWhereOptions.WhereOption7Isd ||
-                    reportDate.State == WdWhereOptions.WhereOption8InConstant)
+                if (stockWhere.State == WdWhereOptions.WhereOption7Isd ||
+                    stockWhere.State == WdWhereOptions.WhereOption8InConstant)
                 {
-                    values = reportDate.Value is IEnumerable<object> ? (IEnumerable<object>) reportDate.Value : null;
+                    values = stockWhere.Value is IEnumerable<object> ? (IEnumerable<object>) stockWhere.Value : null;
                     if (values == null)
                     {
-                        values = reportDate.Value.ToString().Split(",").Select(it => it.Replace("'", "").Replace("\"", "")).ToArray();
+                        values = stockWhere.Value.ToString().Split(",").Select(it => it.Replace("'", "").Replace("\"", "")).ToArray();
                     }
                 }
                 else
                 {
                     // Any other operator is treated as a single value.
-                    values = new List<object>() {reportDate.Value};
+                    values = new List<object>() {stockWhere.Value};
                 }
             }
 
@@ -388,25 +388,25 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static List<string> GetMergeTypes(this WdEncodeQueryCondition condition)
         {
             List<string> values = null;
-            var reportDate = condition.Where.FirstOrDefault(it => it.Encode == "F91997V");
+            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91997V");
 
-            if (reportDate != null)
+            if (mergeTypeWhere != null)
             {
-                if (reportDate.State == WdWhereOptions.WhereOption7Isd ||
-                    reportDate.State == WdWhereOptions.WhereOption8InConstant)
+                if (mergeTypeWhere.State == WdWhereOptions.WhereOption7Isd ||
+                    mergeTypeWhere.State == WdWhereOptions.WhereOption8InConstant)
                 {
                     // Any list, such as a JArray after deserialization, gives its items; only a
                     // comma string is split.
-                    values = reportDate.Value is IEnumerable<object> list ? list.Select(it => it?.ToString()).ToList() : null;
+                    values = mergeTypeWhere.Value is IEnumerable<object> list ? list.Select(it => it?.ToString()).ToList() : null;
                     if (values == null)
                     {
-                        values = reportDate.Value.ToString().Split(",").Select(it => it.Replace("'", "").Replace("\"", "")).ToList();
+                        values = mergeTypeWhere.Value.ToString().Split(",").Select(it => it.Replace("'", "").Replace("\"", "")).ToList();
                     }
                 }
                 else
                 {
                     // A null single value gives a list holding one null, which is kept.
-                    values = new List<string>() {reportDate.Value?.ToString()};
+                    values = new List<string>() {mergeTypeWhere.Value?.ToString()};
                 }
             }
 

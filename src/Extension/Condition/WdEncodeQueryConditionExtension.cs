@@ -18,35 +18,35 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <returns></returns>
         public static WdEncodeQueryCondition CopyEvalParamValue(this WdEncodeQueryCondition condition, DateTime t)
         {
-            var group = JObject.FromObject(condition).ToObject<WdEncodeQueryCondition>();
-            if (group.Where != null)
+            var copy = JObject.FromObject(condition).ToObject<WdEncodeQueryCondition>();
+            if (copy.Where != null)
             {
-                group.Where.EvalParamValues(t);
+                copy.Where.EvalParamValues(t);
             }
             else
             {
-                group.Where = new List<WdQueryWhere>();
+                copy.Where = new List<WdQueryWhere>();
             }
 
-            if (group.WhereOr != null)
+            if (copy.WhereOr != null)
             {
-                group.WhereOr.EvalParamValues(t);
+                copy.WhereOr.EvalParamValues(t);
             }
             else
             {
-                group.WhereOr = new List<WdQueryWhere>();
+                copy.WhereOr = new List<WdQueryWhere>();
             }
 
-            if (group.WhereOrArrayAnd != null)
+            if (copy.WhereOrArrayAnd != null)
             {
-                group.WhereOrArrayAnd.EvalParamValuesList(t);
+                copy.WhereOrArrayAnd.EvalParamValuesList(t);
             }
             else
             {
-                group.WhereOrArrayAnd = new List<List<WdQueryWhere>>();
+                copy.WhereOrArrayAnd = new List<List<WdQueryWhere>>();
             }
 
-            return group;
+            return copy;
         }
 
 
@@ -57,8 +57,8 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <returns></returns>
         public static WdEncodeQueryCondition Copy(this WdEncodeQueryCondition condition)
         {
-            var group = JObject.FromObject(condition).ToObject<WdEncodeQueryCondition>();
-            return group;
+            var copy = JObject.FromObject(condition).ToObject<WdEncodeQueryCondition>();
+            return copy;
         }
 
         /// <summary>
@@ -92,25 +92,25 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <param name="stockCodes"></param>
         public static void CheckSotckCode(this WdEncodeQueryCondition condition, List<string> stockCodes)
         {
-            var sotckWhere = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
-            if (sotckWhere == null && stockCodes.Any())
+            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            if (stockWhere == null && stockCodes.Any())
             {
-                sotckWhere = new WdQueryWhere
+                stockWhere = new WdQueryWhere
                 {
                     Encode = "F90001V",
                 };
                 if (stockCodes.Count > 1)
                 {
-                    sotckWhere.State = WdWhereOptions.WhereOption8InConstant;
-                    sotckWhere.Value = stockCodes;
+                    stockWhere.State = WdWhereOptions.WhereOption8InConstant;
+                    stockWhere.Value = stockCodes;
                 }
                 else
                 {
-                    sotckWhere.State = WdWhereOptions.WhereOption1Eq;
-                    sotckWhere.Value = stockCodes.FirstOrDefault();
+                    stockWhere.State = WdWhereOptions.WhereOption1Eq;
+                    stockWhere.Value = stockCodes.FirstOrDefault();
                 }
 
-                condition.Where.Add(sotckWhere);
+                condition.Where.Add(stockWhere);
             }
         }
         /// <summary>
@@ -120,25 +120,25 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <param name="mergeTypes"></param>
         public static void CheckMergeType(this WdEncodeQueryCondition condition, List<string> mergeTypes)
         {
-            var sotckWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91998V");
-            if (sotckWhere == null && mergeTypes.Any())
+            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91998V");
+            if (mergeTypeWhere == null && mergeTypes.Any())
             {
-                sotckWhere = new WdQueryWhere
+                mergeTypeWhere = new WdQueryWhere
                 {
                     Encode = "F91998V",
                 };
                 if (mergeTypes.Count > 1)
                 {
-                    sotckWhere.State = WdWhereOptions.WhereOption8InConstant;
-                    sotckWhere.Value = mergeTypes;
+                    mergeTypeWhere.State = WdWhereOptions.WhereOption8InConstant;
+                    mergeTypeWhere.Value = mergeTypes;
                 }
                 else
                 {
-                    sotckWhere.State = WdWhereOptions.WhereOption1Eq;
-                    sotckWhere.Value = mergeTypes.FirstOrDefault();
+                    mergeTypeWhere.State = WdWhereOptions.WhereOption1Eq;
+                    mergeTypeWhere.Value = mergeTypes.FirstOrDefault();
                 }
 
-                condition.Where.Add(sotckWhere);
+                condition.Where.Add(mergeTypeWhere);
             }
         }
 
@@ -149,43 +149,43 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <param name="dates"></param>
         public static void CheckReportDate(this WdEncodeQueryCondition condition, List<DateTime> dates)
         {
-            var sotckWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
-            if (sotckWhere == null && dates.Any())
+            var reportDateWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
+            if (reportDateWhere == null && dates.Any())
             {
-                sotckWhere = new WdQueryWhere
+                reportDateWhere = new WdQueryWhere
                 {
                     Encode = "F91996D",
                 };
                 if (dates.Count > 1)
                 {
-                    sotckWhere.State = WdWhereOptions.WhereOption8InConstant;
+                    reportDateWhere.State = WdWhereOptions.WhereOption8InConstant;
                     List<object> objects = new List<object>();
                     foreach (var it in dates)
                     {
-                        var wd = sotckWhere.Copy();
+                        var wd = reportDateWhere.Copy();
                         objects.Add(wd.EvalReportDate(it) ?? it.ToString("yyyy-MM-dd"));
                     }
-                    sotckWhere.Value = objects;
+                    reportDateWhere.Value = objects;
                 }
                 else
                 {
-                    sotckWhere.State = WdWhereOptions.WhereOption1Eq;
-                    var wd = sotckWhere.Copy();
-                    sotckWhere.Value = wd.EvalReportDate(dates.FirstOrDefault()) ?? dates.FirstOrDefault().ToString("yyyy-MM-dd");
+                    reportDateWhere.State = WdWhereOptions.WhereOption1Eq;
+                    var wd = reportDateWhere.Copy();
+                    reportDateWhere.Value = wd.EvalReportDate(dates.FirstOrDefault()) ?? dates.FirstOrDefault().ToString("yyyy-MM-dd");
                 }
 
-                condition.Where.Add(sotckWhere);
+                condition.Where.Add(reportDateWhere);
             }
-            else if (sotckWhere != null && dates.Any())
+            else if (reportDateWhere != null && dates.Any())
             {
-                sotckWhere.State = WdWhereOptions.WhereOption8InConstant;
+                reportDateWhere.State = WdWhereOptions.WhereOption8InConstant;
                 List<object> objects = new List<object>();
                 foreach (var it in dates)
                 {
-                    var wd = sotckWhere.Copy();
+                    var wd = reportDateWhere.Copy();
                     objects.Add(wd.EvalReportDate(it));
                 }
-                sotckWhere.Value = objects;
+                reportDateWhere.Value = objects;
             }
         }
 
