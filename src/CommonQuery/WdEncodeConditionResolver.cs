@@ -83,8 +83,6 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
             List<EtlJoinField> conditionFields, WdConditionOptions conditionOption)
         {
             StringBuilder sbsql = new StringBuilder();
-            // Every condition is looped over; this array of codes is not read here.
-            var encodes = where.Select(c => c.Encode).ToArray();
             foreach (var item in where)
             {
                 //防止重复赋值 (1,1)

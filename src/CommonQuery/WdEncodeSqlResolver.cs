@@ -168,7 +168,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
 
                 return new WdSqlParam()
                 {
-                    Sql = sqlParam?.ToString(),
+                    Sql = sqlParam.ToString(),
                     Params = sqlParams,
                     DbName = mainTable.JoinDb.Name
                 };
@@ -308,7 +308,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 sqlParam.Append(string.Format(" LIMIT {0},{1} ;", queryCondition.Current, queryCondition.Psize));
                 return new WdSqlParam()
                 {
-                    Sql = sqlParam?.ToString(),
+                    Sql = sqlParam.ToString(),
                     Params = sqlParams,
                     DbName = mainTable.JoinDb.Name
                 };
@@ -325,8 +325,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
             var dict = new Dictionary<string, WdSqlParam> { };
             foreach (var item in analysisFields)
             {
-                var t = item.Value;
-                dict[item.Key] = ResolverQuerySqlWd(t);
+                dict[item.Key] = ResolverQuerySqlWd(item.Value);
             }
             return dict;
         }
@@ -444,7 +443,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 sqlParam.Append(string.Format(" LIMIT {0},{1} ;", queryCondition.Current, queryCondition.Psize));
                 return new WdSqlParam()
                 {
-                    Sql = sqlParam?.ToString(),
+                    Sql = sqlParam.ToString(),
                     Params = sqlParams,
                     DbName = mainTable.JoinDb.Name
                 };

@@ -183,8 +183,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                     ResolverSort(qc.Sort, sb);
                 }
                 sb.Append($" LIMIT {qc.Current},{qc.Psize} ");
-                var sstr = sb?.ToString();
-                res = new WdSqlParam() { Sql = sstr, Params = param, DbName = mainTable.JoinDb.Name };
+                res = new WdSqlParam() { Sql = sb.ToString(), Params = param, DbName = mainTable.JoinDb.Name };
             }
             else if (analysisField is WdTableConditionAnalysisField tf)
             {
@@ -372,8 +371,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 }
                 sb.Append($" LIMIT {qc.Current},{qc.Psize} ");
 
-                var sstr = sb?.ToString();
-                res = new WdSqlParam() { Sql = sstr, Params = param, DbName = mainTable.JoinDb.Name };
+                res = new WdSqlParam() { Sql = sb.ToString(), Params = param, DbName = mainTable.JoinDb.Name };
             }
 
             return res;
@@ -387,7 +385,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
             {
                 var qc = f.Condition;
                 var mainTable = analysisField.MainTable;
-                StringBuilder sb = new StringBuilder(); ;
+                StringBuilder sb = new StringBuilder();
                 List<MySqlParameter> param = new List<MySqlParameter>();
                 if (qc.AGGField != null && qc.AGGField.Any())
                 {
@@ -541,17 +539,15 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 {
                     sb.Append($" ) AS `MtGroupByTotal` ");
                 }
-                var sstr = sb?.ToString();
-                res = new WdSqlParam() { Sql = sstr, Params = param, DbName = mainTable.JoinDb.Name };
+                res = new WdSqlParam() { Sql = sb.ToString(), Params = param, DbName = mainTable.JoinDb.Name };
             }
             else if (analysisField is WdTableConditionAnalysisField tf)
             {
                 var qc = tf.Condition;
                 var mainTable = analysisField.MainTable;
-                StringBuilder sb = new StringBuilder(); ;
+                StringBuilder sb = new StringBuilder();
                 List<MySqlParameter> param = new List<MySqlParameter>();
-                List<EtlJoinField> returnFields = null;
-                returnFields = tf.GetAllFields();
+                List<EtlJoinField> returnFields = tf.GetAllFields();
                 if (qc.Aggregation != null && qc.Aggregation.Any())
                 {
                     sb.Append(@" SELECT COUNT(*) AS `MtTotal` from ( SELECT");
@@ -734,8 +730,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                     sb.Append($" ) AS `MtGroupByTotal` ");
                 }
 
-                var sstr = sb?.ToString();
-                res = new WdSqlParam() { Sql = sstr, Params = param, DbName = mainTable.JoinDb.Name };
+                res = new WdSqlParam() { Sql = sb.ToString(), Params = param, DbName = mainTable.JoinDb.Name };
             }
             return res;
         }

@@ -106,10 +106,10 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                     }
 
                     var mysda = new MySqlDataAdapter(cmd);
-                    var dt = new DataSet();
-                    mysda.Fill(dt);
+                    var ds = new DataSet();
+                    mysda.Fill(ds);
                     conn.Close();
-                    return dt;
+                    return ds;
                 }
             }
         }

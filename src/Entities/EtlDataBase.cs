@@ -89,9 +89,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Entities
         /// </summary>
         public MySqlConnection CreateConnection(EtlConnectionOption option = EtlConnectionOption.ReadOnly)
         {
-            string str = CreateConnectionStr(option);
-            MySqlConnection conn = new MySqlConnection(str);
-            return conn;
+            return new MySqlConnection(CreateConnectionStr(option));
         }
 
         /// <summary>
@@ -100,8 +98,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Entities
         /// </summary>
         public MySqlConnection CreateOpenConnection(EtlConnectionOption option = EtlConnectionOption.ReadOnly)
         {
-            string str = CreateConnectionStr(option);
-            MySqlConnection conn = new MySqlConnection(str);
+            MySqlConnection conn = new MySqlConnection(CreateConnectionStr(option));
             conn.Open();
             return conn;
         }

@@ -88,8 +88,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
 
             }).ToList();
             var dynamicQuery = EtlScopeServerProvider.GetService<WdDynamicQuery>(EtlScopeServerProvider.ServiceProvider);
-            var temp = computeFormulaAnalysis.SelectMany(it => it.Item1).ToList();
-            var dataSet = dynamicQuery.DynamicMultipleEncodeQueryDataSet(temp);
+            var dataSet = dynamicQuery.DynamicMultipleEncodeQueryDataSet(computeFormulaAnalysis.SelectMany(it => it.Item1).ToList());
             //组合查询条件
             //先查询证券简称
             var stocks = analysisCondition.Condition.List.Any(it => it == "F90002V") ? await analysisCondition.Condition.QueryStockNames() : null;
@@ -147,34 +146,34 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                                 {
                                                     if (columnTemp.DataType == typeof(DateTime))
                                                     {
-                                                        computeFormulaTemp.Item3.Pairs[key] = (rowTemp.Field<DateTime?>(columnTemp));
+                                                        computeFormulaTemp.Item3.Pairs[key] = rowTemp.Field<DateTime?>(columnTemp);
                                                     }
                                                     else if (columnTemp.DataType == typeof(TimeSpan))
                                                     {
-                                                        computeFormulaTemp.Item3.Pairs[key] = (rowTemp.Field<TimeSpan?>(columnTemp));
+                                                        computeFormulaTemp.Item3.Pairs[key] = rowTemp.Field<TimeSpan?>(columnTemp);
                                                     }
                                                     else if (columnTemp.DataType == typeof(decimal) || columnTemp.DataType == typeof(double) || columnTemp.DataType == typeof(int))
                                                     {
                                                         if (rowTemp.IsNull(columnTemp))
                                                         {
-                                                            computeFormulaTemp.Item3.Pairs[key] = (null);
+                                                            computeFormulaTemp.Item3.Pairs[key] = null;
                                                         }
                                                         else
                                                         {
-                                                            computeFormulaTemp.Item3.Pairs[key] = (Convert.ToDouble(rowTemp[columnTemp]));
+                                                            computeFormulaTemp.Item3.Pairs[key] = Convert.ToDouble(rowTemp[columnTemp]);
                                                         }
                                                     }
                                                     else if (columnTemp.DataType == typeof(String))
                                                     {
-                                                        computeFormulaTemp.Item3.Pairs[key] = (rowTemp.Field<String>(columnTemp));
+                                                        computeFormulaTemp.Item3.Pairs[key] = rowTemp.Field<String>(columnTemp);
                                                     }
                                                     else if (columnTemp.DataType == typeof(Boolean))
                                                     {
-                                                        computeFormulaTemp.Item3.Pairs[key] = (rowTemp.Field<Boolean?>(columnTemp));
+                                                        computeFormulaTemp.Item3.Pairs[key] = rowTemp.Field<Boolean?>(columnTemp);
                                                     }
                                                     else
                                                     {
-                                                        computeFormulaTemp.Item3.Pairs[key] = (rowTemp[columnTemp]);
+                                                        computeFormulaTemp.Item3.Pairs[key] = rowTemp[columnTemp];
                                                     }
                                                 }
                                             }
@@ -186,10 +185,9 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                                     }
                                     try
                                     {
-                                        var val = ComputeFormula<double>(computeFormulaTemp.Item3.Formula, computeFormulaTemp.Item3.Pairs);
-                                        data[encode.Code] = val;
+                                        data[encode.Code] = ComputeFormula<double>(computeFormulaTemp.Item3.Formula, computeFormulaTemp.Item3.Pairs);
                                     }
-                                    catch (Exception ex)
+                                    catch (Exception)
                                     {
                                         data[encode.Code] = null;
                                     }
@@ -197,7 +195,6 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             }
                             dataList.Add(data);
                         }
-                        data = null;
                     }
                 }
 
@@ -236,11 +233,6 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     var currentConditionEncodes = condition.GetAllEncodes();
                     List<EtlEncode> currentConditionAllEncodes = allEncodeFields.Where(it => currentConditionEncodes.Contains(it.Code)).ToList();
 
-                    List<EtlEncode> queryListEncode = currentConditionAllEncodes.Where(it =>
-                    {
-                        var temp = condition.List.Contains(it.Code);
-                        return temp;
-                    }).ToList();
                     //主表中条件优先级最高
                     //数据源相同的有关联性，直接放在一起
                     var encodeFields = currentConditionAllEncodes.Where(it => it.MainTablePriority == MainTablePriorityOption.Option1Default).Select(it => it.JoinField.FirstOrDefault(jf =>
@@ -299,8 +291,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             {
                 foreach (var item in computeFormula.Pairs)
                 {
-                    var t = item.Value;
-                    if (t is WdEncodeQueryCondition condition)
+                    if (item.Value is WdEncodeQueryCondition condition)
                     {
                         var cpCondition = condition.CopyEvalParamValue(date);
                         cpCondition.CheckReportDate(new List<DateTime>() { date });
@@ -336,8 +327,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             {
                 foreach (var item in computeFormula.Pairs)
                 {
-                    var t = item.Value;
-                    if (t is WdEncodeQueryCondition condition)
+                    if (item.Value is WdEncodeQueryCondition condition)
                     {
                         var cpCondition = condition.Copy();
                         cpCondition.List.AddRange(new List<string>() { "F90001V", "F91997V", "F91996D" }.Except(cpCondition.List));
@@ -346,8 +336,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 }
             }
 
-            var encodeAnalysisConditions = await dic.AnalysisFields();
-            return encodeAnalysisConditions;
+            return await dic.AnalysisFields();
         }
 
         /// <summary>

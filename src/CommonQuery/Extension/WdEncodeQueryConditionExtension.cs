@@ -25,8 +25,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         {
             // The round trip through JObject gives a deep copy, so evaluating parameters below
             // changes only the copy and never the caller's condition.
-            var jObject = JObject.FromObject(condition);
-            WdEncodeQueryCondition c =jObject.ToObject<WdEncodeQueryCondition>();
+            WdEncodeQueryCondition c = JObject.FromObject(condition).ToObject<WdEncodeQueryCondition>();
             if (c.Where != null)
             {
                 c.Where.EvalParamValues(t);
@@ -72,12 +71,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         /// <param name="condition"></param>
         /// <returns></returns>
         public static WdEncodeQueryCondition Copy(this WdEncodeQueryCondition condition)
-        {
-
-            var jObject = JObject.FromObject(condition);
-            WdEncodeQueryCondition c = jObject.ToObject<WdEncodeQueryCondition>();
-
-            return c;
+        {            return JObject.FromObject(condition).ToObject<WdEncodeQueryCondition>();
         }
 
         /// <summary>
@@ -275,8 +269,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 }
             }
 
-            List<string> items1 = items.Distinct().ToList();
-            return items1;
+            return items.Distinct().ToList();
         }
 
 
@@ -352,7 +345,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 if (stockWhere.State == WdWhereOptions.WhereOption7Isd ||
                     stockWhere.State == WdWhereOptions.WhereOption8InConstant)
                 {
-                    values = stockWhere.Value is IEnumerable<object> ? (IEnumerable<object>) stockWhere.Value : null;
+                    values = stockWhere.Value as IEnumerable<object>;
                     if (values == null)
                     {
                         values = stockWhere.Value.ToString().Split(",").Select(it => it.Replace("'", "").Replace("\"", "")).ToArray();
@@ -761,8 +754,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 }
             }
 
-            List<string> items1 = items.Distinct().ToList();
-            return items1;
+            return items.Distinct().ToList();
         }
 
         /// <summary>

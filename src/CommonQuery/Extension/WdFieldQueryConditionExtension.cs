@@ -28,8 +28,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 // The query service is resolved from the static provider, so AddCommonQueryOptions
                 // must have run before this is called.
                 var dynamicQuery = EtlScopeServerProvider.GetService<WdDynamicQuery>(EtlScopeServerProvider.ServiceProvider);
-                var result = dynamicQuery.FieldQuery(analysisCondition);
-                return result;
+                return dynamicQuery.FieldQuery(analysisCondition);
             }
             throw new Exception("未找到数据表！");
         }

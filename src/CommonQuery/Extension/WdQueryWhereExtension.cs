@@ -22,8 +22,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         {
             // This is a deep copy made by a JSON round trip, so nested Eval items are not shared
             // with the source.
-            var copy = JObject.FromObject(condition).ToObject<WdQueryWhere>();
-            return copy;
+            return JObject.FromObject(condition).ToObject<WdQueryWhere>();
         }
 
         /// <summary>

@@ -148,9 +148,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model
                 System.Diagnostics.Debug.WriteLine($"{p.ParameterName} --- {p.Value}");
             }
             System.Diagnostics.Debug.WriteLine("===============================EncodeQueryOnlyData=====================================|");
-            var res =  ReadListData(sqlParam);
-
-            return res;
+            return ReadListData(sqlParam);
         }
 
         /// <summary>
@@ -207,7 +205,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model
                                 {
                                     res[name] = row.Field<TimeSpan?>(col);
                                 }
-                                else if (col.DataType == typeof(decimal) | col.DataType == typeof(double) || col.DataType == typeof(int))
+                                else if (col.DataType == typeof(decimal) || col.DataType == typeof(double) || col.DataType == typeof(int))
                                 {
                                     if (row.IsNull(col))
                                     {
@@ -251,7 +249,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model
                             {
                                 res[name] = null;
                             }
-                            else if (col.DataType == typeof(decimal) | col.DataType == typeof(double) || col.DataType == typeof(int))
+                            else if (col.DataType == typeof(decimal) || col.DataType == typeof(double) || col.DataType == typeof(int))
                             {
                                 res[name] = null;
                             }

@@ -9,8 +9,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Query
     {
         public static string RandNum()
         {
-            var res = Guid.NewGuid().ToString().Replace("-", "");
-            return res;
+            return Guid.NewGuid().ToString().Replace("-", "");
         }
     }
 }

@@ -34,8 +34,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Algorithm
 
             var e = DynamicExpressionParser.ParseLambda(param, typeof(T), formula);  //"(d1 * d2) + d3 * (d3 / d2)"
             // The cast throws if the result cannot be unboxed to T.
-            var d = (T)e.Compile().DynamicInvoke(value);
-            return d;
+            return (T)e.Compile().DynamicInvoke(value);
         }
 
     }

@@ -57,8 +57,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <returns></returns>
         public static WdEncodeQueryCondition Copy(this WdEncodeQueryCondition condition)
         {
-            var copy = JObject.FromObject(condition).ToObject<WdEncodeQueryCondition>();
-            return copy;
+            return JObject.FromObject(condition).ToObject<WdEncodeQueryCondition>();
         }
 
         /// <summary>
@@ -233,8 +232,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                     temp.AddRange(wheres.Select(it => it.Encode).Distinct().ToList());
                 }
             }
-            var list = temp.Distinct().ToList();
-            return list;
+            return temp.Distinct().ToList();
         }
 
         /// <summary>
@@ -646,8 +644,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
                     }
                 }
             }
-            var list = conditionEncodeList.Distinct().ToList();
-            return list;
+            return conditionEncodeList.Distinct().ToList();
         }
 
         /// <summary>

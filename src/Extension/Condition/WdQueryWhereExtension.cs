@@ -17,8 +17,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         {
             // Deep copy by a round trip through a JSON object, so the copy shares no nested lists
             // with the source; members that do not serialize are lost.
-            var result = JObject.FromObject(condition).ToObject<WdQueryWhere>();
-            return result;
+            return JObject.FromObject(condition).ToObject<WdQueryWhere>();
         }
 
         //计算表达式

@@ -26,8 +26,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension.Table
             if (analysisCondition != null)
             {
                 var dynamicQuery = EtlScopeServerProvider.GetService<WdDynamicQuery>(EtlScopeServerProvider.ServiceProvider);
-                var result = dynamicQuery.TableQuery(analysisCondition);
-                return result;
+                return dynamicQuery.TableQuery(analysisCondition);
             }
             throw new Exception("未找到数据表！");
         }
@@ -45,8 +44,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension.Table
             if (analysisCondition != null)
             {
                 var dynamicQuery = EtlScopeServerProvider.GetService<WdDynamicQuery>(EtlScopeServerProvider.ServiceProvider);
-                var result = dynamicQuery.TableQueryOnlyData(analysisCondition);
-                return result;
+                return dynamicQuery.TableQueryOnlyData(analysisCondition);
             }
             throw new Exception("未找到数据表！");
         }
