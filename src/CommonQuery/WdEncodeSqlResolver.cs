@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Constant;
 
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
 {
@@ -191,7 +192,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery
                 StringBuilder sqlParam = new StringBuilder();
                 sqlParam.Append(" SELECT ");
                 //字段取别名AS,字段重复添加
-                var addMetaKeys = new List<string>() { "F90001V", "F91997V", "F91996D" };
+                var addMetaKeys = new List<string>() { WdEncodeConstant.STOCK_CODE, WdEncodeConstant.STATEMENT_TYPE, WdEncodeConstant.REPORT_DATE };
 
                 // When a compute alias is given, every other selected column is renamed to that
                 // one alias. The caller must make sure the result set can take repeated column

@@ -17,6 +17,7 @@ using PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Models.Algorithm;
 using System.Threading.Tasks;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using Newtonsoft.Json.Linq;
+using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Constant;
 
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
 {
@@ -54,18 +55,18 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     if (formulaPram.Value is WdEncodeQueryCondition condition)
                     {
                         var cpCondition = condition.Copy();
-                        if (!cpCondition.List.Contains("F90001V"))
+                        if (!cpCondition.List.Contains(WdEncodeConstant.STOCK_CODE))
                         {
-                            cpCondition.List.Add("F90001V");
+                            cpCondition.List.Add(WdEncodeConstant.STOCK_CODE);
                         }
 
-                        if (!cpCondition.List.Contains("F91997V"))
+                        if (!cpCondition.List.Contains(WdEncodeConstant.STATEMENT_TYPE))
                         {
-                            cpCondition.List.Add("F91997V");
+                            cpCondition.List.Add(WdEncodeConstant.STATEMENT_TYPE);
                         }
-                        if (!cpCondition.List.Contains("F91996D"))
+                        if (!cpCondition.List.Contains(WdEncodeConstant.REPORT_DATE))
                         {
-                            cpCondition.List.Add("F91996D");
+                            cpCondition.List.Add(WdEncodeConstant.REPORT_DATE);
                         }
                         //以主条件中选中的报告期、合并方式、证券代码覆盖
                         cpCondition.CheckReportDate(reportDates);
@@ -91,7 +92,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             var dataSet = dynamicQuery.DynamicMultipleEncodeQueryDataSet(computeFormulaAnalysis.SelectMany(it => it.Item1).ToList());
             //组合查询条件
             //先查询证券简称
-            var stocks = analysisCondition.Condition.List.Any(it => it == "F90002V") ? await analysisCondition.Condition.QueryStockNames() : null;
+            var stocks = analysisCondition.Condition.List.Any(it => it == WdEncodeConstant.STOCK_NAME) ? await analysisCondition.Condition.QueryStockNames() : null;
             foreach (var stockCode in stockCodes)
             {
                 foreach (var reportDate in reportDates)
@@ -104,20 +105,20 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                             data = new Dictionary<string, object>();
                             foreach (var encode in analysisCondition.Encodes)
                             {
-                                if (encode.Code == "F90001V")
+                                if (encode.Code == WdEncodeConstant.STOCK_CODE)
                                 {
                                     data[encode.Code] = stockCode;//证券代码
                                 }
-                                else if (encode.Code == "F90002V")
+                                else if (encode.Code == WdEncodeConstant.STOCK_NAME)
                                 {
                                     var stock = stocks.FirstOrDefault(it => it.StockCode == stockCode);
                                     data[encode.Code] = stock?.StockName;//证券简称
                                 }
-                                else if (encode.Code == "F91996D")
+                                else if (encode.Code == WdEncodeConstant.REPORT_DATE)
                                 {
                                     data[encode.Code] = reportDate.ToString("yyyy-MM-dd");//报告期
                                 }
-                                else if (encode.Code == "F91997V")
+                                else if (encode.Code == WdEncodeConstant.STATEMENT_TYPE)
                                 {
                                     data[encode.Code] = mergeType;//合并方式
                                 }
@@ -330,7 +331,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     if (item.Value is WdEncodeQueryCondition condition)
                     {
                         var cpCondition = condition.Copy();
-                        cpCondition.List.AddRange(new List<string>() { "F90001V", "F91997V", "F91996D" }.Except(cpCondition.List));
+                        cpCondition.List.AddRange(new List<string>() { WdEncodeConstant.STOCK_CODE, WdEncodeConstant.STATEMENT_TYPE, WdEncodeConstant.REPORT_DATE }.Except(cpCondition.List));
                         dic[item.Key] = cpCondition;
                     }
                 }

@@ -7,6 +7,7 @@ using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension;
+using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Constant;
 
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
 {
@@ -111,12 +112,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         {
             // An existing filter on this encode always wins: the given codes are added only when
             // none is present and the list is non-empty. Condition.Where must not be null.
-            var item = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            var item = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STOCK_CODE);
             if (item == null && stockCodes.Any() == true)
             {
                 item = new WdQueryWhere()
                 {
-                    Encode = "F90001V"
+                    Encode = WdEncodeConstant.STOCK_CODE
                 };
                 // Several codes become an IN list holding the list object itself. A single code
                 // becomes an equality on that one string.
@@ -145,12 +146,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         {
             // Same rule as CheckSotckCode: nothing is added if a filter on this encode already
             // exists or mergeTypes is empty.
-            var item = condition.Where.FirstOrDefault(it => it.Encode == "F91997V");
+            var item = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STATEMENT_TYPE);
             if (item == null && mergeTypes.Any() == true)
             {
                 item = new WdQueryWhere()
                 {
-                    Encode = "F91997V"
+                    Encode = WdEncodeConstant.STATEMENT_TYPE
                 };
                 if (mergeTypes.Count > 1)
                 {
@@ -178,12 +179,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             // Each date is evaluated on its own copy of the new item, because EvalReportDate runs
             // on a WdQueryWhere. Evaluating several dates on one shared instance could let one
             // result affect the next.
-            var item = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
+            var item = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.REPORT_DATE);
             if (item == null && dates.Any() == true)
             {
                 item = new WdQueryWhere()
                 {
-                    Encode = "F91996D"
+                    Encode = WdEncodeConstant.REPORT_DATE
                 };
                 if (dates.Count > 1)
                 {
@@ -281,7 +282,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static DateTime GetReportPeriod(this WdEncodeQueryCondition condition)
         {
             DateTime resultPeriod = default(DateTime);
-            var reportDate = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
+            var reportDate = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.REPORT_DATE);
             if (reportDate != null)
             {
                 // An IN list gives its first date. With no filter the result is
@@ -300,7 +301,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static string GetStockCode(this WdEncodeQueryCondition condition)
         {
             string resultStock = null;
-            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STOCK_CODE);
             if (stockWhere != null)
             {
                 resultStock = stockWhere.Value.ToString();
@@ -318,7 +319,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static string GetQuerySingleMergeType(this WdEncodeQueryCondition condition)
         {
             string result = null;
-            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91997V");
+            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STATEMENT_TYPE);
             if (mergeTypeWhere != null)
             {
                 result = mergeTypeWhere.Value.ToString();
@@ -335,7 +336,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static List<string> GetStockCodes(this WdEncodeQueryCondition condition)
         {
             IEnumerable<object> values = null;
-            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STOCK_CODE);
 
             if (stockWhere != null)
             {
@@ -362,7 +363,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
 
             // Equality filters on the same encode in WhereOr are appended after the Where values,
             // so the result may hold duplicates.
-            var inFirst = condition.WhereOr?.Where(it => it.Encode == "F90001V" && it.State== WdWhereOptions.WhereOption1Eq).ToList();
+            var inFirst = condition.WhereOr?.Where(it => it.Encode == WdEncodeConstant.STOCK_CODE && it.State== WdWhereOptions.WhereOption1Eq).ToList();
             if (result == null)
                 result = new List<string>();
             if (inFirst != null && inFirst.Any())
@@ -381,7 +382,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static List<string> GetMergeTypes(this WdEncodeQueryCondition condition)
         {
             List<string> values = null;
-            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91997V");
+            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STATEMENT_TYPE);
 
             if (mergeTypeWhere != null)
             {
@@ -404,7 +405,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             }
 
             List<string> result = values?.Select(it => it?.ToString())?.ToList();
-            var inFirst = condition.WhereOr?.Where(it => it.Encode == "F91997V" && it.State== WdWhereOptions.WhereOption1Eq).ToList();
+            var inFirst = condition.WhereOr?.Where(it => it.Encode == WdEncodeConstant.STATEMENT_TYPE && it.State== WdWhereOptions.WhereOption1Eq).ToList();
             if (result == null)
                 result = new List<string>();
             if (inFirst != null && inFirst.Any())
@@ -423,7 +424,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         public static List<DateTime> GetReportDates(this WdEncodeQueryCondition condition)
         {
             IEnumerable<object> values = null;
-            var reportDate = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
+            var reportDate = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.REPORT_DATE);
 
             if (reportDate != null)
             {
@@ -452,7 +453,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             // are not skipped.
             List<DateTime> result = values?.Select(it => Convert.ToDateTime(it))?.ToList();
 
-            var inFirst = condition.WhereOr?.Where(it => it.Encode == "F91996D" && it.State== WdWhereOptions.WhereOption1Eq).ToList();
+            var inFirst = condition.WhereOr?.Where(it => it.Encode == WdEncodeConstant.REPORT_DATE && it.State== WdWhereOptions.WhereOption1Eq).ToList();
             if (result == null)
                 result = new List<DateTime>();
             if (inFirst != null && inFirst.Any())
@@ -475,12 +476,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             // the code encode. It returns both the code and the name columns, starting at Current
             // 0 with a Psize of 10000.
             WdEncodeQueryCondition queryCondition = new WdEncodeQueryCondition()
-                {List = new List<string>() {"F90001V","F90002V"},
+                {List = new List<string>() {WdEncodeConstant.STOCK_CODE,WdEncodeConstant.STOCK_NAME},
                     Where = new List<WdQueryWhere>()
                 {
                     new WdQueryWhere()
                     {
-                        Encode = "F90001V",State = WdWhereOptions.WhereOption8InConstant,Value= condition.GetStockCodes()
+                        Encode = WdEncodeConstant.STOCK_CODE,State = WdWhereOptions.WhereOption8InConstant,Value= condition.GetStockCodes()
                     }
                 }
                 ,Current = 0,Psize = 10000};
@@ -493,13 +494,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             foreach (var item in results)
             {
                 WdStock stock = new WdStock();
-                if (item.ContainsKey("F90002V"))
+                if (item.ContainsKey(WdEncodeConstant.STOCK_NAME))
                 {
-                    stock.StockName = item["F90002V"]?.ToString();
+                    stock.StockName = item[WdEncodeConstant.STOCK_NAME]?.ToString();
                 }
-                if (item.ContainsKey("F90001V"))
+                if (item.ContainsKey(WdEncodeConstant.STOCK_CODE))
                 {
-                    stock.StockCode = item["F90001V"]?.ToString();
+                    stock.StockCode = item[WdEncodeConstant.STOCK_CODE]?.ToString();
                 }
                 stocks.Add(stock);
             }
@@ -530,7 +531,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 // Only report-date filters contribute to the description. Year offsets render as
                 // [T n] and quarter offsets as [Q n], in the order the Eval entries appear. For
                 // example, a year entry of 1 and a quarter entry of 2 give "[T1][Q2]".
-                if (x.Encode == "F91996D")
+                if (x.Encode == WdEncodeConstant.REPORT_DATE)
                 {
                     if (x.Eval != null)
                     {
@@ -767,7 +768,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             if (condition.Where != null)
             {
                 List<WdQueryWhere> queryWheres =
-                    condition.Where.Where(e => e.Encode == "F91997V").ToList();
+                    condition.Where.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE).ToList();
                 ReportTypeValueHandle(queryWheres);
             }
 
@@ -775,7 +776,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             if (condition.WhereOr != null)
             {
                 List<WdQueryWhere> queryWheres =
-                    condition.WhereOr.Where(e => e.Encode == "F91997V").ToList();
+                    condition.WhereOr.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE).ToList();
                 ReportTypeValueHandle(queryWheres);
             }
 
@@ -784,7 +785,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                 foreach (var conditions in condition.WhereOrArrayAnd)
                 {
                     List<WdQueryWhere> queryWheres =
-                        conditions.Where(e => e.Encode == "F91997V").ToList();
+                        conditions.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE).ToList();
                     ReportTypeValueHandle(queryWheres);
                 }
             }

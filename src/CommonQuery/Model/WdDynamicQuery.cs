@@ -5,6 +5,7 @@ using MySqlConnector;
 using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension;
 using System.Linq;
 using System.Text;
+using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Constant;
 
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model
 {
@@ -417,13 +418,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Model
             var dt = sqlHelper.SelectDataTable(sqlParam);
             foreach (DataRow row in dt.Rows)
             {
-                if (row.IsNull("MtTotal"))
+                if (row.IsNull(WdStringConstant.QUERY_TATOL_FIELDNAME))
                 {
                     data.Total = 0;
                     continue;
                 }
                 // Convert.ToInt32 throws OverflowException if the count exceeds Int32.MaxValue.
-                data.Total = Convert.ToInt32(row["MtTotal"]);
+                data.Total = Convert.ToInt32(row[WdStringConstant.QUERY_TATOL_FIELDNAME]);
             }
         }
         /// <summary>

@@ -6,6 +6,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Constant;
 
 namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
 {
@@ -91,12 +92,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <param name="stockCodes"></param>
         public static void CheckSotckCode(this WdEncodeQueryCondition condition, List<string> stockCodes)
         {
-            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            var stockWhere = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STOCK_CODE);
             if (stockWhere == null && stockCodes.Any())
             {
                 stockWhere = new WdQueryWhere
                 {
-                    Encode = "F90001V",
+                    Encode = WdEncodeConstant.STOCK_CODE,
                 };
                 if (stockCodes.Count > 1)
                 {
@@ -119,12 +120,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <param name="mergeTypes"></param>
         public static void CheckMergeType(this WdEncodeQueryCondition condition, List<string> mergeTypes)
         {
-            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91998V");
+            var mergeTypeWhere = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE);
             if (mergeTypeWhere == null && mergeTypes.Any())
             {
                 mergeTypeWhere = new WdQueryWhere
                 {
-                    Encode = "F91998V",
+                    Encode = WdEncodeConstant.STATEMENT_TYPE_CODE,
                 };
                 if (mergeTypes.Count > 1)
                 {
@@ -148,12 +149,12 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <param name="dates"></param>
         public static void CheckReportDate(this WdEncodeQueryCondition condition, List<DateTime> dates)
         {
-            var reportDateWhere = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
+            var reportDateWhere = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.REPORT_DATE);
             if (reportDateWhere == null && dates.Any())
             {
                 reportDateWhere = new WdQueryWhere
                 {
-                    Encode = "F91996D",
+                    Encode = WdEncodeConstant.REPORT_DATE,
                 };
                 if (dates.Count > 1)
                 {
@@ -243,7 +244,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         public static DateTime GetReportPeriod(this WdEncodeQueryCondition condition)
         {
             var dt = new DateTime();
-            var wd = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
+            var wd = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.REPORT_DATE);
             if (wd != null)
             {
                 dt = Convert.ToDateTime(wd.Value is IEnumerable<object> dates ? dates.FirstOrDefault() : wd.Value);
@@ -259,7 +260,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         public static string GetStockCode(this WdEncodeQueryCondition condition)
         {
             string code = null;
-            var wd = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            var wd = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STOCK_CODE);
             if (wd != null)
             {
                 code = wd.Value.ToString();
@@ -275,7 +276,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         public static string GetQuerySingleMergeType(this WdEncodeQueryCondition condition)
         {
             string code = null;
-            var wd = condition.Where.FirstOrDefault(it => it.Encode == "F91998V");
+            var wd = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE);
             if (wd != null)
             {
                 code = wd.Value.ToString();
@@ -291,7 +292,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         public static List<string> GetStockCodes(this WdEncodeQueryCondition condition)
         {
             IEnumerable<object> items = null;
-            var wd = condition.Where.FirstOrDefault(it => it.Encode == "F90001V");
+            var wd = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STOCK_CODE);
             if (wd != null)
             {
                 if (wd.State == WdWhereOptions.WhereOption7Isd || wd.State == WdWhereOptions.WhereOption8InConstant)
@@ -309,7 +310,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             }
 
             var result = items?.Select(it => it.ToString()).ToList();
-            var orc = condition.WhereOr?.Where(it => it.Encode == "F90001V" && it.State == WdWhereOptions.WhereOption1Eq).ToList();
+            var orc = condition.WhereOr?.Where(it => it.Encode == WdEncodeConstant.STOCK_CODE && it.State == WdWhereOptions.WhereOption1Eq).ToList();
             result ??= new List<string>();
             if (orc != null && orc.Any())
             {
@@ -326,7 +327,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         public static List<string> GetMergeTypes(this WdEncodeQueryCondition condition)
         {
             List<string> items = null;
-            var wd = condition.Where.FirstOrDefault(it => it.Encode == "F91998V");
+            var wd = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE);
             if (wd != null)
             {
                 if (wd.State == WdWhereOptions.WhereOption7Isd || wd.State == WdWhereOptions.WhereOption8InConstant)
@@ -344,7 +345,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             }
 
             var result = items?.Select(it => it?.ToString()).ToList();
-            var orc = condition.WhereOr?.Where(it => it.Encode == "F91998V" && it.State == WdWhereOptions.WhereOption1Eq).ToList();
+            var orc = condition.WhereOr?.Where(it => it.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE && it.State == WdWhereOptions.WhereOption1Eq).ToList();
             result ??= new List<string>();
             if (orc != null && orc.Any())
             {
@@ -361,7 +362,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         public static List<DateTime> GetReportDates(this WdEncodeQueryCondition condition)
         {
             IEnumerable<object> items = null;
-            var wd = condition.Where.FirstOrDefault(it => it.Encode == "F91996D");
+            var wd = condition.Where.FirstOrDefault(it => it.Encode == WdEncodeConstant.REPORT_DATE);
             if (wd != null)
             {
                 if (wd.State == WdWhereOptions.WhereOption7Isd || wd.State == WdWhereOptions.WhereOption8InConstant)
@@ -383,7 +384,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             }
 
             var result = items?.Select(it => Convert.ToDateTime(it)).ToList();
-            var orc = condition.WhereOr?.Where(it => it.Encode == "F91996D" && it.State == WdWhereOptions.WhereOption1Eq).ToList();
+            var orc = condition.WhereOr?.Where(it => it.Encode == WdEncodeConstant.REPORT_DATE && it.State == WdWhereOptions.WhereOption1Eq).ToList();
             result ??= new List<DateTime>();
             if (orc != null && orc.Any())
             {
@@ -415,7 +416,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             foreach (var item in condition.Where)
             {
                 //取得期数查询
-                if (item.Encode == "F91996D")
+                if (item.Encode == WdEncodeConstant.REPORT_DATE)
                 {
                     if (item.Eval != null)
                     {
@@ -655,19 +656,19 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         {
             if (condition.Where != null)
             {
-                List<WdQueryWhere> reportTypes = condition.Where.Where(e => e.Encode == "F91998V").ToList();//报表类型
+                List<WdQueryWhere> reportTypes = condition.Where.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE).ToList();//报表类型
                 ReportTypeValueHandle(reportTypes);
             }
             if (condition.WhereOr != null)
             {
-                List<WdQueryWhere> reportTypes2 = condition.WhereOr.Where(e => e.Encode == "F91998V").ToList();//报表类型
+                List<WdQueryWhere> reportTypes2 = condition.WhereOr.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE).ToList();//报表类型
                 ReportTypeValueHandle(reportTypes2);
             }
             if (condition.WhereOrArrayAnd != null)
             {
                 foreach (List<WdQueryWhere> whs in condition.WhereOrArrayAnd)
                 {
-                    List<WdQueryWhere> reportTypes3 = whs.Where(e => e.Encode == "F91998V").ToList();//报表类型
+                    List<WdQueryWhere> reportTypes3 = whs.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE).ToList();//报表类型
                     ReportTypeValueHandle(reportTypes3);
                 }
             }
