@@ -627,21 +627,21 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             }
             if (condition.WhereOrArrayAnd != null)
             {
-                foreach (var newwhere in condition.WhereOrArrayAnd)
+                foreach (var wheres in condition.WhereOrArrayAnd)
                 {
-                    if (newwhere != null)
+                    if (wheres != null)
                     {
-                        conditionEncodeList.AddRange(newwhere.Select(it => it.Encode).ToList());
+                        conditionEncodeList.AddRange(wheres.Select(it => it.Encode).ToList());
                     }
                 }
             }
             if (condition.WhereAndArrayOr != null)
             {
-                foreach (var newwhere in condition.WhereAndArrayOr)
+                foreach (var wheres in condition.WhereAndArrayOr)
                 {
-                    if (newwhere != null)
+                    if (wheres != null)
                     {
-                        conditionEncodeList.AddRange(newwhere.Select(it => it.Encode).ToList());
+                        conditionEncodeList.AddRange(wheres.Select(it => it.Encode).ToList());
                     }
                 }
             }
@@ -661,15 +661,15 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
             }
             if (condition.WhereOr != null)
             {
-                List<WdQueryWhere> reportTypes2 = condition.WhereOr.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE).ToList();//报表类型
-                ReportTypeValueHandle(reportTypes2);
+                List<WdQueryWhere> reportTypes = condition.WhereOr.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE).ToList();//报表类型
+                ReportTypeValueHandle(reportTypes);
             }
             if (condition.WhereOrArrayAnd != null)
             {
                 foreach (List<WdQueryWhere> whs in condition.WhereOrArrayAnd)
                 {
-                    List<WdQueryWhere> reportTypes3 = whs.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE).ToList();//报表类型
-                    ReportTypeValueHandle(reportTypes3);
+                    List<WdQueryWhere> reportTypes = whs.Where(e => e.Encode == WdEncodeConstant.STATEMENT_TYPE_CODE).ToList();//报表类型
+                    ReportTypeValueHandle(reportTypes);
                 }
             }
         }
