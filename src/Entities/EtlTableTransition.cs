@@ -18,11 +18,11 @@ public class EtlTableTransition : EtlBaseEntity
     /// <summary>
     /// 表注释
     /// </summary>
-    public string? Comment { get; set; } = null;
+    public string Comment { get; set; } = null;
     /// <summary>
     /// 表类型
     /// </summary>
-    public string? TableSchema { get; set; } = null;
+    public string TableSchema { get; set; } = null;
 
 
     /// <summary>

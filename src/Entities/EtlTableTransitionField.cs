@@ -20,7 +20,7 @@ public class EtlTableTransitionField : EtlBaseEntity
     /// <summary>
     /// 字段注释
     /// </summary>
-    public string? ColumnComment { get; set; } = null;
+    public string ColumnComment { get; set; } = null;
     /// <summary>
     /// 是否是关联字段
     /// </summary>
@@ -29,7 +29,7 @@ public class EtlTableTransitionField : EtlBaseEntity
     /// <summary>
     /// 说明
     /// </summary>
-    public string? Desc { get; set; } = null;
+    public string Desc { get; set; } = null;
 
     /// <summary>
     /// 表转换规则
@@ -47,5 +47,5 @@ public class EtlTableTransitionField : EtlBaseEntity
     /// <summary>
     /// 关联字段
     /// </summary>
-    public virtual EtlJoinField? JoinField { get; set; }
+    public virtual EtlJoinField JoinField { get; set; }
 }

@@ -31,7 +31,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             condition.Psize = 1;
             condition.Current = 0;
             //进行分析
-            WdEncodeConditionAnalysisField? analysisCondition = await condition.AnalysisField();
+            WdEncodeConditionAnalysisField analysisCondition = await condition.AnalysisField();
             if (analysisCondition != null)
             {
                 if(analysisCondition.State == WdEncodeAnalysisConditionState.Query)
@@ -66,7 +66,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
             // must handle null as well as an empty list.
             List<Dictionary<string, object>> dataList = null;
             //进行分析
-            WdEncodeConditionAnalysisField? analysisCondition = await condition.AnalysisField();
+            WdEncodeConditionAnalysisField analysisCondition = await condition.AnalysisField();
             if (analysisCondition != null)
             {
                 switch (analysisCondition.State)
@@ -92,7 +92,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         {
             WdQueryRes result = null;
             //进行分析
-            WdEncodeConditionAnalysisField? analysisCondition = await condition.AnalysisField();
+            WdEncodeConditionAnalysisField analysisCondition = await condition.AnalysisField();
             if (analysisCondition != null)
             {
                 switch (analysisCondition.State)
@@ -123,7 +123,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
         /// </summary>
         /// <param name="condition"></param>
         /// <returns></returns>
-        public static async Task<WdEncodeConditionAnalysisField?> AnalysisField(this WdEncodeQueryCondition condition)
+        public static async Task<WdEncodeConditionAnalysisField> AnalysisField(this WdEncodeQueryCondition condition)
         {
             /*
             1、通过展示编码判断是否需要动态查询，需要动态查询直接返回
@@ -176,13 +176,13 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.CommonQuery.Extension
                     .Select(it => it.JoinField.FirstOrDefault(jf => jf.JoinTable.DataProviderId == it.DataProviderId)).ToList();
 
                 //查询数据源
-                EtlJoinTable? mainTable = null;
+                EtlJoinTable mainTable = null;
                 if (encodeFields.Any())
                 {
                     // Entries are null for Option1Default codes that have no join field in their
                     // own data provider. The first non-null entry fixes the main table. An
                     // exception is thrown only when every such entry is null.
-                    EtlJoinField? etlJoinField = encodeFields.FirstOrDefault(it => it != null);
+                    EtlJoinField etlJoinField = encodeFields.FirstOrDefault(it => it != null);
                     if (etlJoinField != null)
                     {
                         mainTable = etlJoinField.JoinTable;
