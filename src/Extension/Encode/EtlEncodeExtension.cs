@@ -21,11 +21,11 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Encode
             {
                 // A new context is made per call from the static provider, which must be set
                 // first.
-                using var  _etlContext = new EtlContext(EtlScopeServerProvider.GetService<DbContextOptions<EtlContext>>(EtlScopeServerProvider.ServiceProvider));
+                using (var etlContext = new EtlContext(EtlScopeServerProvider.GetService<DbContextOptions<EtlContext>>(EtlScopeServerProvider.ServiceProvider)))
                 {
                     // Query filters are skipped so that filtered-out categories and codes still
                     // count.
-                    var encodeCategoryObj = _etlContext.EncodeCategory.IgnoreQueryFilters().FirstOrDefault(it => it.Code == encodeCategory.Code);
+                    var encodeCategoryObj = etlContext.EncodeCategory.IgnoreQueryFilters().FirstOrDefault(it => it.Code == encodeCategory.Code);
                     if (encodeCategoryObj != null)
                     {
                         if (!string.IsNullOrWhiteSpace( encodeCategoryObj.ChildPrefix))
@@ -33,14 +33,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Encode
                             var num = 1;
 
                             // Codes containing "-" are left out of the count.
-                            var count = _etlContext.Encode.IgnoreQueryFilters().Count(it => !it.Code.Contains("-") && it.Code.StartsWith(encodeCategoryObj.ChildPrefix));
+                            var count = etlContext.Encode.IgnoreQueryFilters().Count(it => !it.Code.Contains("-") && it.Code.StartsWith(encodeCategoryObj.ChildPrefix));
                             // Count 7 and prefix "A01" give "A01008" plus dataType; past 999 the
                             // number is four digits and the fixed width is lost.
                             var code = encodeCategoryObj.ChildPrefix + $"{count + num}".PadLeft(3, '0') + dataType;
                             // Gaps left by deleted codes can make count+1 already in use, so it
                             // steps up until a free code is found; two callers running at once can
                             // still get the same code.
-                            while (_etlContext.Encode.IgnoreQueryFilters().Any(it=> it.Code == code))
+                            while (etlContext.Encode.IgnoreQueryFilters().Any(it=> it.Code == code))
                             {
                                 num++;
                                 code = encodeCategoryObj.ChildPrefix + $"{count + num}".PadLeft(3, '0') + dataType;
@@ -74,14 +74,14 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Encode
         {
             if (encodeCategory != null)
             {
-                using var _etlContext = new EtlContext(EtlScopeServerProvider.GetService<DbContextOptions<EtlContext>>(EtlScopeServerProvider.ServiceProvider));
-                var encodeCategoryObj = _etlContext.EncodeCategory.IgnoreQueryFilters().FirstOrDefault(it => it.Code == encodeCategory.Code);
+                using var etlContext = new EtlContext(EtlScopeServerProvider.GetService<DbContextOptions<EtlContext>>(EtlScopeServerProvider.ServiceProvider));
+                var encodeCategoryObj = etlContext.EncodeCategory.IgnoreQueryFilters().FirstOrDefault(it => it.Code == encodeCategory.Code);
                 if (encodeCategoryObj != null)
                 {
                     var num = 1;
-                    var count = _etlContext.EncodeCategory.IgnoreQueryFilters().Count(it => it.ParentCode == encodeCategoryObj.Code);
+                    var count = etlContext.EncodeCategory.IgnoreQueryFilters().Count(it => it.ParentCode == encodeCategoryObj.Code);
                     var code = encodeCategoryObj.Code + $"{count + num}".PadLeft(3, '0');
-                    while (_etlContext.EncodeCategory.IgnoreQueryFilters().Any(it => it.Code.ToString() == code))
+                    while (etlContext.EncodeCategory.IgnoreQueryFilters().Any(it => it.Code.ToString() == code))
                     {
                         num++;
                         code = encodeCategoryObj.Code + $"{count + num}".PadLeft(3, '0');
