@@ -22,7 +22,7 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.DBContext
                 query = query.Where(parentPredicate);
             }
 
-            // 1. load all parent.
+            // Load the parents.
             var result = await query.AsNoTracking().ToListAsync();
             // One children query runs per parent, so the number of queries grows with the number
             // of parents.
