@@ -210,30 +210,30 @@ namespace PRIRONOR.PACKAGE.ETLEFENTITY.Extension.Condition
         /// <returns></returns>
         public static List<string> GetConditionEncodeList(this WdEncodeQueryCondition condition)
         {
-            List<string> temp = new List<string>();
+            List<string> encodes = new List<string>();
             if (condition.Where != null && condition.Where.Any())
             {
-                temp.AddRange(condition.Where.Select(it => it.Encode).Distinct().ToList());
+                encodes.AddRange(condition.Where.Select(it => it.Encode).Distinct().ToList());
             }
             if (condition.WhereOr != null && condition.WhereOr.Any())
             {
-                temp.AddRange(condition.WhereOr.Select(it => it.Encode).Distinct().ToList());
+                encodes.AddRange(condition.WhereOr.Select(it => it.Encode).Distinct().ToList());
             }
             if (condition.WhereOrArrayAnd != null && condition.WhereOrArrayAnd.Any())
             {
                 foreach (var wheres in condition.WhereOrArrayAnd)
                 {
-                    temp.AddRange(wheres.Select(it => it.Encode).Distinct().ToList());
+                    encodes.AddRange(wheres.Select(it => it.Encode).Distinct().ToList());
                 }
             }
             if (condition.WhereAndArrayOr != null && condition.WhereAndArrayOr.Any())
             {
                 foreach (var wheres in condition.WhereAndArrayOr)
                 {
-                    temp.AddRange(wheres.Select(it => it.Encode).Distinct().ToList());
+                    encodes.AddRange(wheres.Select(it => it.Encode).Distinct().ToList());
                 }
             }
-            return temp.Distinct().ToList();
+            return encodes.Distinct().ToList();
         }
 
         /// <summary>
